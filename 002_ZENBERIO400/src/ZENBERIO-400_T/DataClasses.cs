@@ -1,0 +1,11 @@
+using System.Windows;
+
+namespace SI5346
+{
+    public enum Si5436Mode
+    {
+        BertOnly = 0,
+        BertDsoExternalClk = 1,
+        BertDsoCdr = 2
+    }
+}
