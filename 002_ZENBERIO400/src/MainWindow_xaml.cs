@@ -293,7 +293,7 @@ namespace OBSATIA
                             {
                                 sharedVariables.wrapper.ReadBERRealTime(ref sharedVariables.berErrorCount, ref sharedVariables.timeSpentIns);
                                 sharedVariables.TotalBits = (double)sharedVariables.lineRate * 1000000000.0 * sharedVariables.timeSpentIns;
-                                if (sharedVariables.EyeMode == EyeSupported.EYE_NRZ)
+                                if (sharedVariables.EyeMode == EyeMode_ML4004.NRZ)
                                 {
                                     sharedVariables.TotalBits *= 2;
                                 }
@@ -353,7 +353,7 @@ namespace OBSATIA
 
                                 //READ BER FROM UNSIGNED CHAR BERVALUE
                                 sharedVariables.TotalBits = (double)sharedVariables.lineRate * 1000000000.0 * (double)sharedVariables.BERValue[0];
-                                if (sharedVariables.EyeMode == EyeSupported.EYE_NRZ)
+                                if (sharedVariables.EyeMode == EyeMode_ML4004.NRZ)
                                 {
                                     sharedVariables.TotalBits *= 2;
                                 }

@@ -10,8 +10,8 @@ namespace OBSATIA
         public double Output1;
         public double Output2;
 
-        public int DralabexMultiplierUsed_forClk1;
-        public int DralabexMultiplierUsed_forClk2;
+        public int AvagoMultiplierUsed_forClk1;
+        public int AvagoMultiplierUsed_forClk2;
 
         public double RefernceClockOut1;
         public double RefernceClockOut2;
@@ -29,14 +29,14 @@ namespace OBSATIA
     public class Combination
     {
         public double Output;
-        public int DralabexMultiplierUsed;
+        public int AvagoMultiplierUsed;
         public double RefernceClockOut;
 
         public Combination()
         {
             Output = 0;
             RefernceClockOut = 0;
-            DralabexMultiplierUsed = 0;
+            AvagoMultiplierUsed = 0;
         }
     }
 }

@@ -9,16 +9,6 @@ namespace OBSATIA
     public partial class MainWindow : Window
     {
         #region GUI Configuration
-
-        public delegate void ClockConfig();
-
-        // Constructor
-        public MainWindow()
-        {
-            // Initialize Window
-            InitializeComponent();
-        }
-
         #endregion
 
         #region Layout

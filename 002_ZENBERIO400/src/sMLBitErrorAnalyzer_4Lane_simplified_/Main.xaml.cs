@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using ColorControls = System.Windows.Controls;
-using PrecisionClockEVB;
 using ZedGraph;
 
 namespace OBSATIA

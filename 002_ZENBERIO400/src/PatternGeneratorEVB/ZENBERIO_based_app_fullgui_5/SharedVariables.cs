@@ -6,9 +6,7 @@ using System.Xml.Serialization;
 using System.IO;
 using System.Windows;
 using OBSATIA.app_code;
-using OBSATIA.OtherWindows;
 using OBSATIA.Feature_UserControls;
-using OBSATIA.Windows;
 using System.Diagnostics;
 using System.Windows.Threading;
 using ZedGraph;
@@ -1417,7 +1415,7 @@ namespace OBSATIA
         public bool ClockOver8Checked = false;
         public double[] LineRate_QSFP = new double[] { 10, 10 };
         public double[] clockOnShip4054 = new double[] { 156.25, 156.25 };
-        public ML4039_UserControl.EQLTab[] eqltab39B = new ML4039_UserControl.EQLTab[4];
+        public EQLTab[] eqltab39B = new EQLTab[4];
         /// <summary>
         /// Flag for GUI to wait until all things are closed properly
         /// </summary>

@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
 using ML;
-using Microsoft.Windows.Controls.Ribbon;
+using System.Windows.Controls.Ribbon;
 using OBSATIA.app_code;
 
 namespace OBSATIA.Feature_UserControls
@@ -236,7 +236,7 @@ namespace OBSATIA.Feature_UserControls
                 }
                 s_AmplitudeLevel.Value = sharedVariables.amplitudeVal[index];
                 this.s_AmplitudeLevel_ValueChanged(null, null);
-                if (sharedVariables.EyeMode == EyeMode_ML4004.PAM4)
+                if (sharedVariables.EyeMode == EyeMode_ML4004.Pam4)
                 {
                     s_InnerAmplitudeLevel.Value = sharedVariables.InneramplitudeVal[index];
                     this.s_InnerAmplitudeLevel_ValueChanged(null, null);
@@ -489,7 +489,7 @@ namespace OBSATIA.Feature_UserControls
                     this.rmb_InnerAmplitudeLevel.Label = sharedVariables.InneramplitudeVal[index].ToString("0");
                     this.tb_InnerAmplitudeLevelVal.Text = sharedVariables.InneramplitudeVal[index].ToString("0");
                     sharedVariables.InneramplitudeValApplied[index] = sharedVariables.InneramplitudeVal[index];
-                    if (sharedVariables.EyeMode == EyeMode_ML4004.PAM4)
+                    if (sharedVariables.EyeMode == EyeMode_ML4004.Pam4)
                     {
                         sharedVariables.wrapper.InnerEyeLevel(index, (int)sharedVariables.InneramplitudeVal[index]);
                     }
@@ -539,7 +539,7 @@ namespace OBSATIA.Feature_UserControls
                     this.rmb_OuterAmplitudeLevel.Label = sharedVariables.OuteramplitudeVal[index].ToString("0");
                     this.tb_OuterAmplitudeLevelVal.Text = sharedVariables.OuteramplitudeVal[index].ToString("0");
                     sharedVariables.OutteramplitudeValApplied[index] = sharedVariables.OuteramplitudeVal[index];
-                    if (sharedVariables.EyeMode == EyeMode_ML4004.PAM4)
+                    if (sharedVariables.EyeMode == EyeMode_ML4004.Pam4)
                     {
                         sharedVariables.wrapper.OutterEyeLevel(index, (int)sharedVariables.OuteramplitudeVal[index]);
                     }

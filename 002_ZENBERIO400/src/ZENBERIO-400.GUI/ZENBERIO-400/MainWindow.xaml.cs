@@ -246,7 +246,7 @@ namespace OBSATIA
                     if (sharedVariables.PreCoding == (cbx_PreCoding.IsChecked == false ? 0 : 1))
                         if (sharedVariables.GrayMapping == (cbx_GrayMapping.IsChecked == false ? 0 : 1))
                             if (sharedVariables.FECEnable == (cbx_FEC.IsChecked == false ? 0 : 1))
-                                if (sharedVariables.clockSource == (cbxExternal.IsChecked == true ? 0 : 1))
+                                if (sharedVariables.ClockSource == (cbxExternal.IsChecked == true ? 0 : 1))
                                     if (sharedVariables.FECType == cb_FECType.SelectedIndex)
                                         if (sharedVariables.lineRate == temp)
                                         {
@@ -302,7 +302,7 @@ namespace OBSATIA
                     if (sharedVariables.PreCoding == (cbx_PreCoding.IsChecked == false ? 0 : 1))
                         if (sharedVariables.GrayMapping == (cbx_GrayMapping.IsChecked == false ? 0 : 1))
                             if (sharedVariables.FECEnable == (cbx_FEC.IsChecked == false ? 0 : 1))
-                                if (sharedVariables.clockSource == (cbxExternal.IsChecked == true ? 0 : 1))
+                                if (sharedVariables.ClockSource == (cbxExternal.IsChecked == true ? 0 : 1))
                                     if (sharedVariables.FECType == cb_FECType.SelectedIndex)
                                         if (sharedVariables.lineRate == temp)
                                         {

@@ -1,8 +1,5 @@
-using PrecisionClockManager;
 using System;
 using System.Linq;
-using static OBSATIA.PublicEnums;
-using static OBSATIA.PublicFunction;
 
 namespace OBSATIA.app_code
 {

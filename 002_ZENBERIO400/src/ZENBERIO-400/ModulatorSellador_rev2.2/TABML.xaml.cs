@@ -5,7 +5,6 @@ using Microsoft.Win32;
 using System.Windows;
 using System.Windows.Controls;
 
-using PrecisionClockEVB;
 using ZedGraph;
 using System.Windows.Threading;
 using System.Windows.Forms;

@@ -3,8 +3,6 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 using Xceed.Wpf.Toolkit;
-using Xceed.Wpf.Toolkit.PropertyGrid;
-using Xceed.Wpf.Toolkit.PropertyGrid.Editors;
 using System.CodeDom.Compiler;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing.Design;
@@ -109,7 +107,7 @@ namespace OBSATIA.app_code
         /// 4: Channel 4
         /// </param>
         /// <returns>1 if success</returns>
-        public bool SetPAM4UserDefinedPattern(int channel, string pattern, ML.UserDefinedFileFormat fileFormat)
+        public bool SetPAM4UserDefinedPattern(int channel, string pattern, UserDefinedFileFormat fileFormat)
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
@@ -867,7 +865,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_QSFP_4054_LPMODE(classInstance, Read_Write, index, ref status);
+                return api_QSFP_4054_LPMODE(classInstance, Read_Write, index, ref status);
             }
         }
         /// <summary>
@@ -881,7 +879,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_QSFP_4054_MODSEL(classInstance, Read_Write, index, ref status);
+                return api_QSFP_4054_MODSEL(classInstance, Read_Write, index, ref status);
             }
         }
         /// <summary>
@@ -894,7 +892,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_QSFP_4054_MODRST(classInstance, Read_Write, index, ref status);
+                return api_QSFP_4054_MODRST(classInstance, Read_Write, index, ref status);
             }
         }
 
@@ -907,7 +905,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_QSFP_4054_MODPRS(classInstance, index, ref status);
+                return api_QSFP_4054_MODPRS(classInstance, index, ref status);
             }
         }
 
@@ -920,7 +918,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_QSFP_4054_INT(classInstance, index, ref status);
+                return api_QSFP_4054_INT(classInstance, index, ref status);
             }
         }
 
@@ -933,7 +931,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_QSFP_4054_VCC_Current(classInstance, index, ref current);
+                return api_QSFP_4054_VCC_Current(classInstance, index, ref current);
             }
         }
 
@@ -946,7 +944,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_QSFP_4054_VCC1(classInstance, index, ref voltage);
+                return api_QSFP_4054_VCC1(classInstance, index, ref voltage);
             }
         }
 
@@ -959,7 +957,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_QSFP_4054_VCCTX(classInstance, index, ref voltage);
+                return api_QSFP_4054_VCCTX(classInstance, index, ref voltage);
             }
         }
 
@@ -972,7 +970,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_QSFP_4054_VCCRX(classInstance, index, ref voltage);
+                return api_QSFP_4054_VCCRX(classInstance, index, ref voltage);
             }
         }
 
@@ -1012,7 +1010,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_SFP_4054_TXDIS(classInstance, Read_Write, index, ref status);
+                return api_SFP_4054_TXDIS(classInstance, Read_Write, index, ref status);
             }
         }
 
@@ -1026,7 +1024,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_SFP_4054_RS0(classInstance, Read_Write, index, ref status);
+                return api_SFP_4054_RS0(classInstance, Read_Write, index, ref status);
             }
         }
 
@@ -1040,7 +1038,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_SFP_4054_RS1(classInstance, Read_Write, index, ref status);
+                return api_SFP_4054_RS1(classInstance, Read_Write, index, ref status);
             }
         }
 
@@ -1053,7 +1051,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_SFP_4054_TXFault(classInstance, index, ref status);
+                return api_SFP_4054_TXFault(classInstance, index, ref status);
             }
         }
 
@@ -1066,7 +1064,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_SFP_4054_MODPRS(classInstance, index, ref status);
+                return api_SFP_4054_MODPRS(classInstance, index, ref status);
             }
         }
 
@@ -1079,7 +1077,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_SFP_4054_LOS(classInstance, index, ref status);
+                return api_SFP_4054_LOS(classInstance, index, ref status);
             }
         }
 
@@ -1092,7 +1090,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_SFP_4054_Current_Sense(classInstance, index, ref current);
+                return api_SFP_4054_Current_Sense(classInstance, index, ref current);
             }
         }
 
@@ -1105,7 +1103,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_SFP_4054_VCCT(classInstance, index, ref voltage);
+                return api_SFP_4054_VCCT(classInstance, index, ref voltage);
             }
         }
 
@@ -1118,7 +1116,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_SFP_4054_VCCR(classInstance, index, ref voltage);
+                return api_SFP_4054_VCCR(classInstance, index, ref voltage);
             }
         }
 
@@ -1160,7 +1158,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_CFP2_4054_TXDIS(classInstance, Read_Write, index, ref status);
+                return api_CFP2_4054_TXDIS(classInstance, Read_Write, index, ref status);
             }
         }
 
@@ -1174,7 +1172,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_CFP2_4054_LOPWR(classInstance, Read_Write, index, ref status);
+                return api_CFP2_4054_LOPWR(classInstance, Read_Write, index, ref status);
             }
         }
 
@@ -1188,7 +1186,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_CFP2_4054_RST(classInstance, Read_Write, index, ref status);
+                return api_CFP2_4054_RST(classInstance, Read_Write, index, ref status);
             }
         }
 
@@ -1201,7 +1199,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_CFP2_4054_PORTADD0(classInstance, Read_Write, index, ref status);
+                return api_CFP2_4054_PORTADD0(classInstance, Read_Write, index, ref status);
             }
         }
 
@@ -1215,7 +1213,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_CFP2_4054_PORTADD1(classInstance, Read_Write, index, ref status);
+                return api_CFP2_4054_PORTADD1(classInstance, Read_Write, index, ref status);
             }
         }
 
@@ -1229,7 +1227,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_CFP2_4054_PORTADD2(classInstance, Read_Write, index, ref status);
+                return api_CFP2_4054_PORTADD2(classInstance, Read_Write, index, ref status);
             }
         }
 
@@ -1243,7 +1241,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_CFP2_4054_PRG_CNTL1(classInstance, Read_Write, index, ref status);
+                return api_CFP2_4054_PRG_CNTL1(classInstance, Read_Write, index, ref status);
             }
         }
 
@@ -1257,7 +1255,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_CFP2_4054_PRG_CNTL2(classInstance, Read_Write, index, ref status);
+                return api_CFP2_4054_PRG_CNTL2(classInstance, Read_Write, index, ref status);
             }
         }
 
@@ -1271,7 +1269,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_CFP2_4054_PRG_CNTL3(classInstance, Read_Write, index, ref status);
+                return api_CFP2_4054_PRG_CNTL3(classInstance, Read_Write, index, ref status);
             }
         }
 
@@ -1284,7 +1282,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_CFP2_4054_RXLOS(classInstance, index, ref status);
+                return api_CFP2_4054_RXLOS(classInstance, index, ref status);
             }
         }
 
@@ -1297,7 +1295,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_CFP2_4054_MODPRS(classInstance, index, ref status);
+                return api_CFP2_4054_MODPRS(classInstance, index, ref status);
             }
         }
 
@@ -1310,7 +1308,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_CFP2_4054_GLB_ALRM(classInstance, index, ref status);
+                return api_CFP2_4054_GLB_ALRM(classInstance, index, ref status);
             }
         }
 
@@ -1323,7 +1321,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_CFP2_4054_PRG_ALRM1(classInstance, index, ref status);
+                return api_CFP2_4054_PRG_ALRM1(classInstance, index, ref status);
             }
         }
 
@@ -1336,7 +1334,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_CFP2_4054_PRG_ALRM2(classInstance, index, ref status);
+                return api_CFP2_4054_PRG_ALRM2(classInstance, index, ref status);
             }
         }
 
@@ -1349,7 +1347,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_CFP2_4054_PRG_ALRM3(classInstance, index, ref status);
+                return api_CFP2_4054_PRG_ALRM3(classInstance, index, ref status);
             }
         }
 
@@ -1361,7 +1359,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_CFP2_4054_Voltage_Sense(classInstance, index, ref voltage);
+                return api_CFP2_4054_Voltage_Sense(classInstance, index, ref voltage);
             }
         }
 
@@ -1373,7 +1371,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_CFP2_4054_Current_Sense(classInstance, index, ref current);
+                return api_CFP2_4054_Current_Sense(classInstance, index, ref current);
             }
         }
 
@@ -1384,7 +1382,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_CFP2_4054_ReadMDIO(classInstance, address, ref data);
+                return api_CFP2_4054_ReadMDIO(classInstance, address, ref data);
             }
         }
 
@@ -1397,7 +1395,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_CFP2_4054_WriteMDIO(classInstance, address, data);
+                return api_CFP2_4054_WriteMDIO(classInstance, address, data);
             }
         }
 
@@ -1411,7 +1409,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_SFPDD_4054_TXDIS(classInstance, Read_Write, index, ref status);
+                return api_SFPDD_4054_TXDIS(classInstance, Read_Write, index, ref status);
             }
         }
 
@@ -1425,7 +1423,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_SFPDD_4054_TXDIS_DD(classInstance, Read_Write, index, ref status);
+                return api_SFPDD_4054_TXDIS_DD(classInstance, Read_Write, index, ref status);
             }
         }
 
@@ -1439,7 +1437,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_SFPDD_4054_RS0(classInstance, Read_Write, index, ref status);
+                return api_SFPDD_4054_RS0(classInstance, Read_Write, index, ref status);
             }
         }
 
@@ -1453,7 +1451,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_SFPDD_4054_RS0_DD(classInstance, Read_Write, index, ref status);
+                return api_SFPDD_4054_RS0_DD(classInstance, Read_Write, index, ref status);
             }
         }
 
@@ -1467,7 +1465,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_SFPDD_4054_RS1(classInstance, Read_Write, index, ref status);
+                return api_SFPDD_4054_RS1(classInstance, Read_Write, index, ref status);
             }
         }
 
@@ -1481,7 +1479,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_SFPDD_4054_RS1_DD(classInstance, Read_Write, index, ref status);
+                return api_SFPDD_4054_RS1_DD(classInstance, Read_Write, index, ref status);
             }
         }
 
@@ -1495,7 +1493,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_SFPDD_4054_InitMode(classInstance, Read_Write, index, ref status);
+                return api_SFPDD_4054_InitMode(classInstance, Read_Write, index, ref status);
             }
         }
 
@@ -1509,7 +1507,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_SFPDD_4054_RSVD(classInstance, Read_Write, index, ref status);
+                return api_SFPDD_4054_RSVD(classInstance, Read_Write, index, ref status);
             }
         }
 
@@ -1523,7 +1521,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_SFPDD_4054_RSVD2(classInstance, Read_Write, index, ref status);
+                return api_SFPDD_4054_RSVD2(classInstance, Read_Write, index, ref status);
             }
         }
 
@@ -1537,7 +1535,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_SFPDD_4054_TXFault(classInstance, index, ref status);
+                return api_SFPDD_4054_TXFault(classInstance, index, ref status);
             }
         }
 
@@ -1550,7 +1548,7 @@ namespace OBSATIA.app_code
         {
             lock (ML.FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                return this.api_SFPDD_4054_TXFault_DD(classInstance, index, ref status);
+                return api_SFPDD_4054_TXFault_DD(classInstance, index, ref status);
             }
         }
     }

@@ -1,4 +1,3 @@
-using FenlatoDotNet;
 using System;
 using System.Collections.Generic;
 using ZedGraph;
@@ -6,7 +5,6 @@ using Microsoft.Win32;
 using System.Windows;
 using System.Runtime.InteropServices;
 using ML;
-using FenlatoDotNet.MonitorVariables;
 using System.Threading;
 
 namespace OBSATIA.app_code
@@ -286,7 +284,7 @@ namespace OBSATIA.app_code
                 UInt64 Data = 0;
                 int ReadSn = 0;
                 apiReadSerialNumber(classInstance, ref Data, ref ReadSn);
-                Serial_NumberVersion = ReadSn == 0 ? SerialNumberVersion.Version1 : SerialNumberVersion.Version2;
+                Serial_NumberVersion = ReadSn == 0 ? SerialNumberVersion.old : SerialNumberVersion.New;
                 return Data;
             }
         }

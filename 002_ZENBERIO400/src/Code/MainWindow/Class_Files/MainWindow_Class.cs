@@ -660,21 +660,21 @@ namespace OBSATIA
         public void LoadClockSettingsFromEEPROM()
         {
             Mouse.OverrideCursor = Cursors.Wait;
-            sharedVariables.wrapper.Monitor(0, MonitorEnum.M_LineRate, ref sharedVariables.lineRate);
+            sharedVariables.wrapper.Monitor(0, app_code.MonitorEnum.M_LineRate, ref sharedVariables.lineRate);
             sharedVariables.lineRate = !double.IsNaN(sharedVariables.lineRate) ? sharedVariables.lineRate : 10;
 
 
             double tmpVal = 0;
-            sharedVariables.wrapper.Monitor(0, MonitorEnum.M_PRE_Coding, ref tmpVal);
+            sharedVariables.wrapper.Monitor(0, app_code.MonitorEnum.M_PRE_Coding, ref tmpVal);
             sharedVariables.PreCoding = (int)tmpVal;
 
-            sharedVariables.wrapper.Monitor(0, MonitorEnum.M_GrayMapping, ref tmpVal);
+            sharedVariables.wrapper.Monitor(0, app_code.MonitorEnum.M_GrayMapping, ref tmpVal);
             sharedVariables.GrayMapping = (int)tmpVal;
 
-            sharedVariables.wrapper.Monitor(0, MonitorEnum.M_FEC, ref tmpVal);
+            sharedVariables.wrapper.Monitor(0, app_code.MonitorEnum.M_FEC, ref tmpVal);
             sharedVariables.FECEnable = (int)tmpVal;
 
-            sharedVariables.wrapper.Monitor(0, MonitorEnum.M_TXMode, ref tmpVal);
+            sharedVariables.wrapper.Monitor(0, app_code.MonitorEnum.M_TXMode, ref tmpVal);
             sharedVariables.EyeMode = (EyeMode_ML4004)tmpVal;
 
             dud_BitRate.Text = sharedVariables.lineRate.ToString();
