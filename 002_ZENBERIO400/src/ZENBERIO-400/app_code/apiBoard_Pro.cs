@@ -457,6 +457,48 @@ namespace OBSATIA.app_code
                 apiOuterEyeLevel(classInstance, channel, value);
             }
         }
+        public bool PreEmphasis(int channel, int value)
+        {
+            lock (FenlatoFrameVariables.ConnectionLockMonitor)
+            {
+                return apiPreEmphasis(classInstance, channel, value);
+            }
+        }
+        public bool PostEmphasis(int channel, int value)
+        {
+            lock (FenlatoFrameVariables.ConnectionLockMonitor)
+            {
+                return apiPostEmphasis(classInstance, channel, value);
+            }
+        }
+        public bool MainTap(int channel, int value, int mode)
+        {
+            lock (FenlatoFrameVariables.ConnectionLockMonitor)
+            {
+                return apiMainTap(classInstance, channel, value, mode);
+            }
+        }
+        public bool DSPMode(int channel, int status)
+        {
+            lock (FenlatoFrameVariables.ConnectionLockMonitor)
+            {
+                return apiDSPMode(classInstance, channel, status);
+            }
+        }
+        public bool CTLESetValue(int channel, int value)
+        {
+            lock (FenlatoFrameVariables.ConnectionLockMonitor)
+            {
+                return apiCTLESetValue(classInstance, channel, value);
+            }
+        }
+        public bool ReadCalibrationValues(ref double[] values)
+        {
+            lock (FenlatoFrameVariables.ConnectionLockMonitor)
+            {
+                return apiReadCalibrationValues(classInstance, values);
+            }
+        }
         public bool ErrorInserationMode(int channel, ushort errorCountToInject)
         {
             lock (FenlatoFrameVariables.ConnectionLockMonitor)

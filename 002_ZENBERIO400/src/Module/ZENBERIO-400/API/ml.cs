@@ -310,6 +310,14 @@ namespace OBSATIA
         NRZ
     };
     /// <summary>
+    /// FEC state sent with the line rate: the FEC check box checked gives PostFEC.
+    /// </summary>
+    public enum FECEnable
+    {
+        Disabled,
+        PostFEC
+    };
+    /// <summary>
     /// EyePoint is used for Eye diagram to recursively display.
     /// </summary>
     public  struct EyePoint
