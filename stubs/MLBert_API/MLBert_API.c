@@ -8,11 +8,14 @@
  *   6 SFP-DD; default 1), with a module in it unless MLBERT_BOARD_MODULE=0; both are read at connect.
  * - The module is an optical loopback: each lane's receiver gets the light of its own transmitter, so a
  *   BERT channel carries signal while its module lane transmits and its RX output is on.
+ * - Control pins read back as written, 1 = asserted: MODRST/RST 1 holds the module in reset (it stops
+ *   answering), MODSEL 1 selects it, MODINIT/MODLP/LPMODE/LOPWR/InitMode 1 is low power (lasers off).
  * - bool entry points return int32 0/1; i32 result codes are 0 = OK, -1 = refused.
  *
- * Build: Linux  gcc -shared -fPIC -O2 -o MLBert_API.dll MLBert_API.c -lpthread -lm
- *        Windows (x86, __stdcall, undecorated names):  cl /LD /O2 MLBert_API.c /link /DEF:MLBert_API.def /OUT:MLBert_API.dll
- *        or  i686-w64-mingw32-gcc -shared -O2 -o MLBert_API.dll MLBert_API.c MLBert_API.def -Wl,--kill-at
+ * Build: Linux    gcc -shared -fPIC -O2 -o MLBert_API.dll MLBert_API.c -lpthread -lm
+ *        Windows  (x86, __stdcall, the undecorated names of MLBert_API.def)
+ *                 i686-w64-mingw32-gcc -shared -O2 -static-libgcc -o MLBert_API.dll MLBert_API.c MLBert_API.def -Wl,--enable-stdcall-fixup
+ *                 or  cl /LD /O2 MLBert_API.c /link /DEF:MLBert_API.def /OUT:MLBert_API.dll
  */
 #include <math.h>
 #include <stdint.h>
@@ -20,7 +23,6 @@
 #include <stdlib.h>
 #include <string.h>
 #ifdef _WIN32
-#define _WIN32_WINNT 0x0600
 #include <windows.h>
 #define API __stdcall
 static SRWLOCK mtx = SRWLOCK_INIT;
