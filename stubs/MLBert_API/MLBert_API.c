@@ -167,32 +167,22 @@ static double rxpow(int l) { return 0.8 * txpow(l); }                           
 static void put16(uint8_t *p, double v) { int x = (int)lround(v); p[0] = (uint8_t)(x >> 8); p[1] = (uint8_t)x; }
 static void putstr(uint8_t *p, const char *s) { size_t n = strlen(s); memset(p, ' ', 16); memcpy(p, s, n < 16 ? n : 16); }
 
-static void refresh(void)   /* live monitor values into the module memory */
+static void refresh(void)   /* live monitor values into the module memory: temperature, Vcc, TX and RX power per lane */
 {
-    int l;
+    int l, f = B.adapter, q = f == QSFP, s = f == SFP;
     double t = modtemp() * 256, v = volts(V_ALL) * 10000;
-    for (l = 0; l < 8; l++)
-    {
-        switch (B.adapter)
-        {
-        case QDD: case OSFP: case SFPDD:
-            put16(B.lower + 14, t), put16(B.lower + 16, v), put16(B.lower + 22, v);
-            put16(B.page[0x11] + 26 + 2 * l, txpow(l) * 1e4), put16(B.page[0x11] + 58 + 2 * l, rxpow(l) * 1e4);
-            break;
-        case QSFP:
-            put16(B.lower + 22, t), put16(B.lower + 26, v);
-            if (l < 4)
-                put16(B.lower + 34 + 2 * l, rxpow(l) * 1e4), put16(B.lower + 50 + 2 * l, txpow(l) * 1e4);
-            break;
-        case SFP:
-            put16(B.lower + 96, t), put16(B.lower + 98, v), put16(B.lower + 102, txpow(0) * 1e4), put16(B.lower + 104, rxpow(0) * 1e4);
-            break;
-        case CFP2:
-            B.mdio[0xB02F] = (uint16_t)lround(t), B.mdio[0xB030] = (uint16_t)lround(v);
+    for (l = 0; l < LANES[f]; l++)
+        if (f == CFP2)
             B.mdio[0xA2B0 + l] = (uint16_t)lround(txpow(l) * 1e4), B.mdio[0xA2D0 + l] = (uint16_t)lround(rxpow(l) * 1e4);
-            break;
-        }
-    }
+        else
+            put16((q ? B.lower + 50 : s ? B.lower + 102 : B.page[0x11] + 26) + 2 * l, txpow(l) * 1e4),
+                put16((q ? B.lower + 34 : s ? B.lower + 104 : B.page[0x11] + 58) + 2 * l, rxpow(l) * 1e4);
+    if (f == CFP2)
+        B.mdio[0xB02F] = (uint16_t)lround(t), B.mdio[0xB030] = (uint16_t)lround(v);
+    else
+        put16(B.lower + (q ? 22 : s ? 96 : 14), t), put16(B.lower + (q ? 26 : s ? 98 : 16), v);
+    if (cmis())
+        put16(B.lower + 22, v);   /* SFP-DD reads its VCCT there */
 }
 
 static void clear_controls(void)   /* what a module reset returns to defaults */
@@ -281,10 +271,11 @@ static void update(void)   /* bring the counters up to now */
             k->err += bits / 2;   /* an unlocked checker sees random data */
             k->uncorr += bits / cwb;
         }
-        else if (k->inj_on && continuous(k->inj_mode) && k->inj_words > 0)
+        if (k->inj_on && continuous(k->inj_mode))
         {
             uint64_t n = (uint64_t)((t - k->inj_t0) * 1000.0 / (k->inj_gap + 1));   /* one burst per (gap+1) ms */
-            burst(k, (double)(n - k->inj_done), k->inj_words, k->inj_words * (word_mode(k->inj_mode) ? 10 : 1));
+            if (locked(c) && k->inj_words > 0)
+                burst(k, (double)(n - k->inj_done), k->inj_words, k->inj_words * (word_mode(k->inj_mode) ? 10 : 1));
             k->inj_done = n;
         }
     }
