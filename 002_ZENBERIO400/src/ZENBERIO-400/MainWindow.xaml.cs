@@ -224,6 +224,8 @@ namespace OBSATIA
             lb_LinerateUnit = NewLabel("Gbps");
             cb_eyeMode = new ComboBox { Margin = new Thickness(2) };
             cb_eyeMode.DropDownClosed += cb_eyeMode_DropDownClosed;
+            cb_eyeMode.Items.Add("PAM4");
+            cb_eyeMode.Items.Add("NRZ");
             cbx_PreCoding = new CheckBox { Content = "Pre-Coding", VerticalAlignment = VerticalAlignment.Center };
             cbx_PreCoding.Checked += cbx_PreCoding_Checked;
             cbx_PreCoding.Unchecked += cbx_PreCoding_Checked;
@@ -235,8 +237,12 @@ namespace OBSATIA
             cbx_FEC.Unchecked += cbx_FEC_Checked;
             cb_FECType = new ComboBox { Margin = new Thickness(2) };
             cb_FECType.DropDownClosed += cb_FECType_DropDownClosed;
+            cb_FECType.Items.Add("802.3bj");
+            cb_FECType.Items.Add("KP4");
             cb_FECPattern = new ComboBox { Margin = new Thickness(2) };
             cb_FECPattern.DropDownClosed += cb_FECPattern_DropDownClosed;
+            cb_FECPattern.Items.Add("Pattern 0");
+            cb_FECPattern.Items.Add("Pattern 1");
             bt_Apply = new Button { Content = "Apply", Margin = new Thickness(2) };
             bt_Apply.Click += bt_Apply_Click;
             rectangle38 = NewLine();
@@ -557,10 +563,10 @@ namespace OBSATIA
             cb_BERTimer.Checked += cb_BERTimer_Checked;
             cb_BERTimer.Unchecked += cb_BERTimer_Checked;
             gr_BERTimer = new Grid();
-            tb_BerTimerH = new TextBox { MinWidth = 30, Margin = new Thickness(2) };
+            tb_BerTimerH = new TextBox { Text = "0", MinWidth = 30, Margin = new Thickness(2) };
             tb_BerTimerH.TextChanged += tb_BerTimerH_TextChanged;
             l_hour = NewLabel("h");
-            tb_BerTimerM = new TextBox { MinWidth = 30, Margin = new Thickness(2) };
+            tb_BerTimerM = new TextBox { Text = "0", MinWidth = 30, Margin = new Thickness(2) };
             tb_BerTimerM.TextChanged += tb_BerTimerM_TextChanged;
             l_min = NewLabel("m");
             iud_BERTimerS = new Xceed.Wpf.Toolkit.IntegerUpDown { MinWidth = 45, Margin = new Thickness(2) };
@@ -639,6 +645,9 @@ namespace OBSATIA
             lb_fecdisplay = NewLabel("Display");
             cb_fecdisplay = new ComboBox { Margin = new Thickness(2) };
             cb_fecdisplay.DropDownClosed += cb_fecdisplay_DropDownClosed;
+            cb_fecdisplay.Items.Add("Post FEC BER");
+            cb_fecdisplay.Items.Add("Corrected codewords");
+            cb_fecdisplay.Items.Add("Uncorrected codewords");
             l_FECCh1 = NewLabel("Ch1");
             l_FECCh2 = NewLabel("Ch2");
             l_FECCh3 = NewLabel("Ch3");

@@ -103,6 +103,7 @@ namespace OBSATIA
             tb_IP.Text = OBSATIA.Properties.Settings.Default.IP;
 
             sharedVariables = new SharedVariables();
+            sharedVariables.StartTracers();
 
             sharedVariables.GUIRev = 2.0;
             this.Title = " ZENBERIO-400 GUI v" + sharedVariables.GUIRev.ToString("0.0") ;
