@@ -50,6 +50,7 @@ enum { P_LP, P_RST, P_SEL, P_TXDIS, P_TXDIS2, P_RS0, P_RS1, P_RS0B, P_RS1B, P_RS
 enum { S_PRS, S_INT, S_LOS, S_LOS2, S_TXF, S_GLB, S_HIPWR, S_READY, S_FAULT, S_ABS };
 enum { V_ALL, V_BASE, V_TX, V_RX, I_ALL, I_BASE, I_TX, I_RX };
 #define FW_REV 2.1
+#define API_REV 1.0   /* this stand-in's own revision, shown in the About window */
 #define BOARD_ID 0x0FCC
 
 typedef struct
@@ -392,6 +393,11 @@ double API APIReadFirmwareRevision(uint8_t inst)
     r = ok(inst) ? FW_REV : 0;
     UNLOCK();
     return r;
+}
+
+double API APIGetAPIRev(void)
+{
+    return API_REV;
 }
 
 B32 API APIReadAdapterType_4054(uint8_t inst, uint16_t *data)

@@ -75,6 +75,7 @@ namespace ZENBERIO400.Tests
             Assert.Equal(Revision.revB, sharedVariables.Check4054_400Revision());
             Assert.True(wrapper.ReadFirmwareRevision() > 2.0);
             Assert.Equal(TransceiverType.QSFP, sharedVariables.TransType);
+            Assert.True(wrapper.GetAPIRev() > 0);   // job 24: the About window shows it beside the firmware revision
 
             Assert.True(wrapper.Disconnect());
             Assert.Equal(0, wrapper.ReadBoardID());

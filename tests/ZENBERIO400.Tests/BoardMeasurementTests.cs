@@ -1,23 +1,14 @@
-using System.Collections;
 using System.Threading;
 using OBSATIA;
 using OBSATIA.app_code;
 using Xunit;
+using ZedGraph;
 
 namespace ZENBERIO400.Tests
 {
     [Collection("Board")]
     public class BoardMeasurementTests
     {
-        // GetSER and GetPam4Histogram hand back a ZedGraph PointPairList; the test project does not reference
-        // the ZedGraph stand-in, so they are called by name with the window's arguments.
-        private static IList CallWithPoints(Wrapper wrapper, string method, object first)
-        {
-            object[] args = { first, null };
-            Assert.True((bool)typeof(Wrapper).GetMethod(method).Invoke(wrapper, args));
-            return (IList)args[1];
-        }
-
         [Fact]
         public void BerCountsErrorsOnlyOnUnlockedLanesAndStops()
         {
@@ -71,7 +62,8 @@ namespace ZENBERIO400.Tests
             Thread.Sleep(30);
             wrapper.ErrorInsertionPolarise(1, 0, 0, 0, 0);
             wrapper.ReadErrorCorrectionPolarisAll(sharedVariables.BERValue, sharedVariables.Corrected, sharedVariables.Codewords, sharedVariables.Uncorrected, sharedVariables.FECaligned, sharedVariables.FEC_symbol_hist_on);
-            IList points = CallWithPoints(wrapper, "GetSER", sharedVariables.SERvalues);
+            PointPairList points = new PointPairList();
+            Assert.True(wrapper.GetSER(ref sharedVariables.SERvalues, ref points));
             wrapper.DoBERRealTime(2);
 
             Assert.Equal(1, sharedVariables.FECaligned[0]);
@@ -88,13 +80,13 @@ namespace ZENBERIO400.Tests
         public void HistogramShowsFourPam4Levels()
         {
             SharedVariables sharedVariables = Board.ConnectAndApply();
-            IList points = CallWithPoints(sharedVariables.wrapper, "GetPam4Histogram", 2);
+            PointPairList points = new PointPairList();
+            Assert.True(sharedVariables.wrapper.GetPam4Histogram(2, ref points));
 
             int peaks = 0;
             for (int i = 1; i < points.Count - 1; i++)
             {
-                dynamic before = points[i - 1], point = points[i], after = points[i + 1];
-                if (point.Y > before.Y && point.Y >= after.Y)
+                if (points[i].Y > points[i - 1].Y && points[i].Y >= points[i + 1].Y)
                 {
                     peaks++;
                 }
