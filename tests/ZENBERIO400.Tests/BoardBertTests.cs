@@ -3,6 +3,8 @@ using System.Threading;
 using OBSATIA;
 using OBSATIA.app_code;
 using Xunit;
+using EyeMode_ML4004 = OBSATIA.EyeMode_ML4004;
+using FECMode = OBSATIA.FECMode;
 using MonitorEnum = OBSATIA.app_code.MonitorEnum;
 
 namespace ZENBERIO400.Tests
@@ -32,6 +34,29 @@ namespace ZENBERIO400.Tests
             double boardClock = 0;
             sharedVariables.wrapper.Monitor(0, MonitorEnum.M_ClockOut, ref boardClock);
             Assert.Equal(sharedVariables.clockOut, boardClock, 6);
+        }
+
+        // Job 4: ApplyLine (MainWindow_xaml:114) sends the line settings; on connect LoadClockSettingsFromEEPROM reads them back.
+        [Fact]
+        public void AppliedLineRateIsReadBackAndLocksTheTransmitter()
+        {
+            SharedVariables sharedVariables = Board.Connect();
+            sharedVariables.wrapper.LineRateConfiguration_4044B(25.78125, (int)sharedVariables.ClockSource, (int)EyeMode_ML4004.NRZ, 0, 1, 1, (int)FECMode.KP4, 0);
+
+            SharedVariables reconnected = Board.Connect();
+            double tmpVal = 0;
+            reconnected.wrapper.Monitor(0, MonitorEnum.M_LineRate, ref reconnected.lineRate);
+            reconnected.wrapper.Monitor(0, MonitorEnum.M_GrayMapping, ref tmpVal);
+            reconnected.GrayMapping = (int)tmpVal;
+            reconnected.wrapper.Monitor(0, MonitorEnum.M_FEC, ref tmpVal);
+            reconnected.FECEnable = (int)tmpVal;
+            reconnected.wrapper.Monitor(0, MonitorEnum.M_TXMode, ref tmpVal);
+            reconnected.EyeMode = (EyeMode_ML4004)tmpVal;
+            reconnected.wrapper.ReadTXLock(0, ref reconnected.BertTXLock[0]);
+
+            Assert.Equal(25.78125, reconnected.lineRate);
+            Assert.Equal((1, 1, EyeMode_ML4004.NRZ), (reconnected.GrayMapping, reconnected.FECEnable, reconnected.EyeMode));
+            Assert.True(reconnected.BertTXLock[0]);
         }
 
         [Fact]
