@@ -29,6 +29,12 @@ namespace ZENBERIO400.Tests
 
             Assert.Equal((22L, 7L), (fromDecimal.Xnum, fromDecimal.Xden));
             Assert.Equal((22L, 7L), (fromDouble.Xnum, fromDouble.Xden));
+
+            // The first step already passes the limits: the first convergent 5/1 comes back.
+            fromDecimal = SI5346Class.dec2rat2(5.001m, 8, 8);
+            fromDouble = SI5346Class.dec2rat3(5.001, 8, 8);
+            Assert.Equal((5L, 1L), (fromDecimal.Xnum, fromDecimal.Xden));
+            Assert.Equal((5L, 1L), (fromDouble.Xnum, fromDouble.Xden));
         }
 
         [Fact]
@@ -54,6 +60,7 @@ namespace ZENBERIO400.Tests
         [Theory]
         [InlineData(10.0)]
         [InlineData(25.78125)]
+        [InlineData(18.048)]
         public void ApplyLinePlansDSPLLAForTheLineRateClock(double lineRate)
         {
             // As ApplyLine sets SharedVariables and FileGenerator passes them on.
@@ -69,6 +76,7 @@ namespace ZENBERIO400.Tests
 
             AssertDSPLLPlan(sharedVariables.si5346Address, sharedVariables.si5346data, 0, 156.25m, target, sharedVariables.Fout);
             Assert.DoesNotContain((ushort)SI5346Class.SiRegister.N1_NUM, sharedVariables.si5346Address);
+            Assert.Contains((ushort)0x0250, sharedVariables.si5346Address); // R0 of the Si5346
             Assert.Equal(((ushort)SI5346Class.SiRegister.SOFT_RST, (ushort)0x02), (sharedVariables.si5346Address.Last(), sharedVariables.si5346data.Last()));
             Assert.Equal(78m, sharedVariables.Fout2);
 
@@ -91,6 +99,7 @@ namespace ZENBERIO400.Tests
             AssertDSPLLPlan(registers, data, 0, 156.25m, 156.25m, foutBert);
             AssertDSPLLPlan(registers, data, 1, 156.25m, 78m, foutDso);
             Assert.Equal((ushort)0x06, data.Last());
+            Assert.Contains((ushort)0x0253, registers); // R1 of the Si5346
         }
 
         // Decodes DSPLL A (index 0: P0, MA, N0, R0) or B (index 1: P1, MB, N1, R1) from the writes and checks the

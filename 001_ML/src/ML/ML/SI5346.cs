@@ -33,7 +33,7 @@ namespace ML
                 decimal D_1 = 0; //Previous denominator value
                 decimal D_N_MAX = (decimal)((1UL << D_res) - 1); //Largest allowed denominator value
                 decimal N_N_MAX = (decimal)((1UL << N_Res) - 1); //Largest allowed numerator value
-                decimal N_p1 = 1; //Current numerator value
+                decimal N_p1 = System.Math.Floor(X); //Current numerator value
 
                 decimal currentTol = 1; //Difference between the input and the current ratio
 
@@ -91,7 +91,7 @@ namespace ML
 
                 Xtemp.Add(X); Xtemp.Add(X);
                 D.Add(0); D.Add(1);
-                N.Add(1); N.Add(1);
+                N.Add(1); N.Add(System.Math.Floor(X));
                 int n = 1; delta.Add(1.0); delta.Add(1.0);
 
                 while (delta[n] > (System.Math.Pow(10, -20)))

@@ -25,7 +25,7 @@ namespace ML
             P0_NUM = 0x0208, P0_DEN = 0x020E,
             P1_NUM = 0x0212, P1_DEN = 0x0218,
             MXAXB_NUM = 0x0235, MXAXB_DEN = 0x023B,
-            R0_REG = 0x024A, R1_REG = 0x024D,
+            R0_REG = 0x0250, R1_REG = 0x0253,
             N0_NUM = 0x0302, N0_DEN = 0x0308,
             N1_NUM = 0x030D, N1_DEN = 0x0313,
             MA_NUM = 0x0415, MA_DEN = 0x041C,
