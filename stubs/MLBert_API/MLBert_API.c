@@ -183,7 +183,7 @@ static void refresh(void)   /* live monitor values into the module memory: tempe
     else
         put16(B.lower + (q ? 22 : s ? 96 : 14), t), put16(B.lower + (q ? 26 : s ? 98 : 16), v);
     if (cmis())
-        put16(B.lower + 22, v);   /* SFP-DD reads its VCCT there */
+        put16(B.lower + 22, v), put16(B.lower + 18, rail(V_ALL) / 3.3 / 2 * 32767);   /* SFP-DD reads its VCCT at 22; 18: module current, s16 of a 2 A full scale */
 }
 
 static void clear_controls(void)   /* what a module reset returns to defaults */

@@ -34,6 +34,15 @@ namespace ZENBERIO400.Tests
             return (msb * 256 + lsb) / 10000;
         }
 
+        // QDDReadCurrent, OSFPReadCurrent: lower bytes 18-19, s16 of full scale.
+        private static double Current(Read read)
+        {
+            double msb = 0, lsb = 0;
+            read(18, ref msb);
+            read(19, ref lsb);
+            return (short)((int)msb << 8 | (int)lsb) / 32767.0;
+        }
+
         [Theory]
         [InlineData(TransceiverType.QDD)]
         [InlineData(TransceiverType.OSFP)]
@@ -108,9 +117,10 @@ namespace ZENBERIO400.Tests
             bool modinit = false;
             w.QDD_4054_MODINIT(0, 0, ref modinit);
             w.QDD_WriteI2C(0x7F, 17);
-            double lowPowerTx = Power(w.QDD_ReadI2C, 0x9A);
+            double lowPowerTx = Power(w.QDD_ReadI2C, 0x9A), lowPowerCurrent = Current(w.QDD_ReadI2C);
             sv.QDDmonitor.MODINIT = false;
             w.QDD_4054_MODINIT(1, 0, ref sv.QDDmonitor.MODINIT);
+            double current = Current(w.QDD_ReadI2C);
 
             w.QDD_WriteI2C(0x7F, 0);   // rb_UpperPage00
             string partNumber = Text(w.QDD_ReadI2C, 0x94);
@@ -130,6 +140,7 @@ namespace ZENBERIO400.Tests
 
             Assert.True(modinit);
             Assert.Equal(0, lowPowerTx);
+            Assert.True(current > lowPowerCurrent && lowPowerCurrent > 0);
             Assert.Equal("QSFPDD-LPBK-8L", partNumber);
             Assert.Equal(0x5A, data);
             Assert.True(sv.QDDmonitor.INTL);
@@ -147,8 +158,10 @@ namespace ZENBERIO400.Tests
             w.OSFP_4054_MODLP(1, 0, ref sv.OSFPmonitor.MODLP);
             bool modlp = false;
             w.OSFP_4054_MODLP(0, 0, ref modlp);
+            double lowPowerCurrent = Current(read);
             sv.OSFPmonitor.MODLP = false;
             w.OSFP_4054_MODLP(1, 0, ref sv.OSFPmonitor.MODLP);
+            double current = Current(read);
 
             w.OSFP_4054_WriteI2C(16, 0);   // TXDisable(0, false) leaves page 16 selected
             w.OSFP_4054_WriteI2C(127, 0);
@@ -166,6 +179,7 @@ namespace ZENBERIO400.Tests
             double rxZero = Power(read, 186);
 
             Assert.True(modlp);
+            Assert.True(current > lowPowerCurrent && lowPowerCurrent > 0);
             Assert.Equal("OSFP-LPBK-8L", partNumber);
             Assert.Equal(0xA5, data);
             Assert.Equal(0, laneSeven);

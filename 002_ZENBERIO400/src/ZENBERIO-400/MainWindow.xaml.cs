@@ -169,7 +169,7 @@ namespace OBSATIA
             cb_Optimal.Checked += cb_Advanced_Checked;
             mi_AdvancedTaps.Items.Add(cb_3Taps);
             mi_AdvancedTaps.Items.Add(cb_7Taps);
-            mi_AdvancedTaps.Items.Add(cb_Advanced);
+            m_MainMenu.Items.Add(cb_Advanced);
             mi_AdvancedTaps.Items.Add(cb_Optimal);
             m_MainMenu.Items.Add(mi_AdvancedTaps);
 
@@ -239,6 +239,7 @@ namespace OBSATIA
             cb_FECType.DropDownClosed += cb_FECType_DropDownClosed;
             cb_FECType.Items.Add("802.3bj");
             cb_FECType.Items.Add("KP4");
+            cb_FECType.SelectedIndex = 0;
             cb_FECPattern = new ComboBox { Margin = new Thickness(2) };
             cb_FECPattern.DropDownClosed += cb_FECPattern_DropDownClosed;
             cb_FECPattern.Items.Add("Pattern 0");

@@ -846,6 +846,8 @@ namespace OBSATIA.Feature_UserControls
 
         public void UpdateCTLEFromConfig()
         {
+            if ((index + 1) > sharedVariables.numberOfChannels)
+                return;
 
             DSPMode = (int)sharedVariables.mlConfiguration.M_DSPMode[index];
             cb_CTLE.SelectedIndex = (DSPMode == 0) ? 0 : 1;
