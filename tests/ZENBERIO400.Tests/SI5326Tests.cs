@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using OBSATIA;
@@ -64,9 +65,9 @@ namespace ZENBERIO400.Tests
             // 156.25 MHz -> 10 kHz: N1_HS 5, NC1_LS 100000, N2_HS 4, N2_LS 625000, N31 78125 (fOSC 5 GHz, f3 2 kHz)
             new SI5326().GetSi5326Registers(ref siAddress, ref siData, 156.25, false, 1, 10, 5, 100000, 4, 625000, 78125);
 
-            int[] registers = { 25, 31, 32, 33, 40, 41, 42, 43, 44, 45, 46, 47, 48, 55 };
-            // 1 << 5; 99999 = 0x1869F; 0 << 5 | 624999 = 0x98967; 78124 = 0x1312C twice; CLKIN1RATE = CLKIN2RATE = 3
-            int[] expected = { 0x20, 0x01, 0x86, 0x9F, 0x09, 0x89, 0x67, 0x01, 0x31, 0x2C, 0x01, 0x31, 0x2C, 3 << 3 | 3 };
+            int[] registers = { 25, 31, 32, 33, 34, 35, 36, 40, 41, 42, 43, 44, 45, 46, 47, 48, 55 };
+            // 1 << 5; 99999 = 0x1869F for NC1_LS and NC2_LS; 0 << 5 | 624999 = 0x98967; 78124 = 0x1312C twice; CLKIN1RATE = CLKIN2RATE = 3
+            int[] expected = { 0x20, 0x01, 0x86, 0x9F, 0x01, 0x86, 0x9F, 0x09, 0x89, 0x67, 0x01, 0x31, 0x2C, 0x01, 0x31, 0x2C, 3 << 3 | 3 };
             Assert.Equal(expected, registers.Select(r => siData[Array.IndexOf(siAddress, r)]));
         }
 
@@ -93,12 +94,27 @@ namespace ZENBERIO400.Tests
         }
 
         [Fact]
-        public void GenerateIndependantPlannerRefusesAClockInAboveTheSi5326Range()
+        public void GeneratePlannersRefuseAClockInAboveTheSi5326Range()
         {
             Factor factor = null;
+            List<Factor> factors = null;
 
             Assert.False(new SI5326().Generate_Independante_Frequency_PlannerForMl4039B(800, 25.78125, 25.78125, 1, 1, ref factor));
             Assert.False(factor.isFrequencyPlanValid);
+            Assert.False(new SI5326().Generate_Aproximate_Frequency_PlannerForML4039B(800, 25.78125, 25.78125, 1, 1, ref factor));
+            Assert.False(factor.isFrequencyPlanValid);
+            new SI5326().Generate_dependante_Frequency_PlannerForMl4039B(800, 25.78125, ref factors, 1, 1);
+            Assert.Empty(factors);
+        }
+
+        [Fact]
+        public void GenerateAproximatePlannerPlansFromTheGivenClockIn()
+        {
+            Factor factor = null;
+
+            Assert.True(new SI5326().Generate_Aproximate_Frequency_PlannerForML4039B(125, 25.78125, 25.78125, 1, 1, ref factor));
+            FrequencyPlanner.FrequencyPlanValuesM plan = factor.FrequencyPlan;
+            Assert.Equal(0m, ErrorPpm(125e6m, (decimal)factor.RefernceClockOut1, (plan.N1_HS, plan.NC1_LS, plan.N2_HS, plan.N2_LS, plan.N31)));
         }
     }
 }

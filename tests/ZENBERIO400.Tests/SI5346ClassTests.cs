@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using ML;
 using OBSATIA;
@@ -55,6 +56,18 @@ namespace ZENBERIO400.Tests
         {
             Assert.Equal(12375.0, SI5346Class.dec2frac(12.375m));
             Assert.Equal(5.0, SI5346Class.dec2frac(0.5m));
+            Assert.Equal(5.0, SI5346Class.dec2frac(5m));    // a whole number is its own numerator
+
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");    // decimal comma
+            try
+            {
+                Assert.Equal(12375.0, SI5346Class.dec2frac(12.375m));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Theory]

@@ -133,10 +133,10 @@ namespace ML
         {
             var temp = dbl;
             var one = (int)System.Math.Truncate(temp);
-            var two = temp.ToString().Replace(System.Math.Truncate(temp) + ".", "");
-            var Numerator = System.Convert.ToDouble(two);
+            var two = (System.Math.Abs(temp).ToString(System.Globalization.CultureInfo.InvariantCulture) + ".").Split('.')[1];
+            var Numerator = System.Convert.ToDouble("0" + two); // a whole number has no fraction digits
             var denominator = System.Math.Pow(10, two.Length);
-            Numerator = Numerator + one * denominator;
+            Numerator = System.Math.Sign(temp) * Numerator + one * denominator;
 
             return Numerator;
         }

@@ -186,7 +186,7 @@ namespace OBSATIA
             siAddress[26] = 35; siData[26] = (NC1LS & 0x0FF00) >> 8;    //Reg35
             if (cKSelReg == 1)
             {
-                siAddress[27] = 36; siData[27] = ((NC1LS & 0x0FF) << 1) | 0x01;//Reg36
+                siAddress[27] = 36; siData[27] = (NC1LS & 0x0FF) | 0x01;//Reg36
             }
             else
             {
@@ -421,6 +421,7 @@ namespace OBSATIA
                 /////////////////validting the frequency/////////////////////
                 Status isClkIn1OK = Range.IsValidInputFrequency(PrecisionClock.ChipTypeOption.AnyRangeOptions, false, (long)ClKin);
                 Status isClkIn2OK = Range.IsValidInputFrequency(PrecisionClock.ChipTypeOption.AnyRangeOptions, false, (long)(ClKin * ((double)Clkin1OverClkin2_Numerator / (double)Clkin1OverClkin2_Denominator)));
+                if (isClkIn1OK.isFine && isClkIn2OK.isFine)
                 {
                     if (TestAaccuracyMode(ClKin, referenceClockOut_ch1[i].RefernceClockOut, num, den, Clkin1OverClkin2_Numerator, Clkin1OverClkin2_Denominator) == AccuracyMode.accurate)
                     {
@@ -578,7 +579,7 @@ namespace OBSATIA
                 {
                     multiplier = multiplier + 1;
                     temp = temp * 10;
-                    remainder = temp - (Number * (multiplier * 10));
+                    remainder = temp - Math.Truncate(temp);
                 }
                 while (remainder != 0);
             }
@@ -987,7 +988,7 @@ namespace OBSATIA
             }
             else
             {
-                return AccuracyMode.accurate;
+                return AccuracyMode.inaccurate;
             }
             return AccuracyMode.inaccurate;
         }
@@ -1059,7 +1060,7 @@ namespace OBSATIA
                             _planAnswer = new FrequencyPlanValuesM();
 
                             Combination SelectedReferenceClockOut_ch2 = new Combination();
-                            if (FindTheNearstRefClock2ToRefClock1(referenceClockOut_ch1[i], referenceClockOut_ch2,
+                            if (FindTheNearstRefClock2ToRefClock1(ClKin, referenceClockOut_ch1[i], referenceClockOut_ch2,
                                 ref SelectedReferenceClockOut_ch2, ref _planAnswer))
                             {
 
@@ -1072,6 +1073,8 @@ namespace OBSATIA
                     }
                 }
 
+                if (_planAnswer_list.Count == 0)
+                    return false;
                 double temp = Double.MaxValue;
                 double temp2;
                 int finalIndex = 0;
@@ -1102,7 +1105,7 @@ namespace OBSATIA
             }
         }
 
-        bool FindTheNearstRefClock2ToRefClock1(Combination referenceClockOut1, List<Combination> combination_Clk2,
+        bool FindTheNearstRefClock2ToRefClock1(double ClKin, Combination referenceClockOut1, List<Combination> combination_Clk2,
             ref Combination Resultcombination,ref FrequencyPlanner.FrequencyPlanValuesM _planAnswer)
         {
             double temp = Double.MaxValue;
@@ -1119,7 +1122,7 @@ namespace OBSATIA
 
             }
 
-              CaluclateRatio(156250000, referenceClockOut1.RefernceClockOut, out Numerator, out Denominator);
+              CaluclateRatio(ClKin, referenceClockOut1.RefernceClockOut, out Numerator, out Denominator);
 
               Status isClkOut1OK = Range.IsValidOutputFrequency(PrecisionClock.ChipTypeOption.AnyRangeOptions, false, false, (long)(referenceClockOut1.RefernceClockOut));
               Status isClkOut2OK = Range.IsValidOutputFrequency(PrecisionClock.ChipTypeOption.AnyRangeOptions, false, false, (long)(referenceClockOut1.RefernceClockOut *1));
@@ -1143,7 +1146,7 @@ namespace OBSATIA
                 FrequencyPlanner.FrequencyPlanMultiple planMultiple = new FrequencyPlanner.FrequencyPlanMultiple();
                 planMultiple.N1_MAX_FIND = 10000;planMultiple.N2_MAX_FIND = 100;
                 FrequencyPlanner.Range Range1 = new FrequencyPlanner.Range(PrecisionClock.ChipTypeOption.AnyRangeOptions);
-                FrequencyPlanner.FrequencyPlanListM planAnswers = planMultiple.FindDividers(156250000, (long)Numerator, (long)Denominator, Range1.UseNarrowband, false, N2HS_N1_HS_NC1_LS_Filter_RatioList, N2_LS_ProductOf_N31_RatioList);
+                FrequencyPlanner.FrequencyPlanListM planAnswers = planMultiple.FindDividers((long)ClKin, (long)Numerator, (long)Denominator, Range1.UseNarrowband, false, N2HS_N1_HS_NC1_LS_Filter_RatioList, N2_LS_ProductOf_N31_RatioList);
                 if (planAnswers.Count > 0)
                 {
 
