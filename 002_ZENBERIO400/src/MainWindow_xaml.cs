@@ -143,9 +143,11 @@ namespace OBSATIA
 
                         InitializeBert();
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                         
                     {
+                        sharedVariables.exceptionLog(ex);
+                        System.Windows.MessageBox.Show("Line rate configuration failed: " + ex.Message);
                     }
                 }
 

@@ -405,6 +405,12 @@ namespace OBSATIA
             
             if (sharedVariables.BERIsRunning == false)
             {
+                int hours, minutes, seconds;
+                if (!Int32.TryParse(tb_BerTimerH.Text, out hours) || !Int32.TryParse(tb_BerTimerM.Text, out minutes) || !Int32.TryParse(iud_BERTimerS.Text, out seconds))
+                {
+                    MessageBox.Show("Invalid BER timer!");
+                    return;
+                }
                 bt_BER.Content = "Stop BER";
                                 
                 for (int i = 0; i < sharedVariables.numberOfChannels; i++)
@@ -419,7 +425,7 @@ namespace OBSATIA
 
                 sharedVariables.BERIsRunning = true;
 
-                sharedVariables.BERTimerInS = (Int32.Parse(tb_BerTimerH.Text) * 3600 + Int32.Parse(tb_BerTimerM.Text) * 60 + Int32.Parse(iud_BERTimerS.Text));
+                sharedVariables.BERTimerInS = (hours * 3600 + minutes * 60 + seconds);
 
                 BERSNRgraphManager.InitBERGraphSingle();
                 

@@ -871,7 +871,10 @@ namespace OBSATIA.Feature_UserControls {
 
         private void bt_ReadInfo_Click(object sender, RoutedEventArgs e)
         {
-            
+            if ((sharedVariables == null) || (sharedVariables.statusConnection == false))
+            {
+                return;
+            }
             ReadQSFPInfo();
         }
         #endregion InputEq, OutputPreEmphasis, OutputAmplitute, Squelch Disable, Rx output Disable set

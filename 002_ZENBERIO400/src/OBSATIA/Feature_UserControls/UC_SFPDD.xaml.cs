@@ -173,7 +173,7 @@ namespace OBSATIA.Feature_UserControls
 
                 tb_SFPDDTemp.Text = sharedVariables.SFPDDmonitor.Temperature.ToString("0.00");
                 tb_SFPDDVCCT.Text = sharedVariables.SFPDDmonitor.VCCT.ToString("0.00");
-                tb_SFPDDVCCR.Text = sharedVariables.SFPDDmonitor.VCCR.ToString("0");
+                tb_SFPDDVCCR.Text = sharedVariables.SFPDDmonitor.VCCR.ToString("0.00");
 
                 tb_TXPow1.Text = sharedVariables.SFPDDmonitor.TXPower[0].ToString("0.00");
                 tb_TXPow2.Text = sharedVariables.SFPDDmonitor.TXPower[1].ToString("0.00");

@@ -528,7 +528,7 @@ namespace OBSATIA.Feature_UserControls
                     this.ch6.Blocks.Clear();
                     this.ch7.Blocks.Clear();
                     this.ch8.Blocks.Clear();
-                    this.SER.ColumnSpan = 7;
+                    this.SER.ColumnSpan = 5;
                     break;
                 case 8:
                     this.ch2.Blocks.Clear();

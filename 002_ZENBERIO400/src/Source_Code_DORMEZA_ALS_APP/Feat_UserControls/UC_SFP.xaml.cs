@@ -295,8 +295,8 @@ namespace OBSATIA.Feature_UserControls
         private void tb_PageNum_LostFocus(object sender, RoutedEventArgs e)
         {
             int currentValue = 0;
-            Int32.TryParse(tb_PageNum.Text, out currentValue);
-            sharedVariables.ModulePage = (ushort)currentValue;
+            if (Int32.TryParse(tb_PageNum.Text, out currentValue))
+                sharedVariables.ModulePage = (ushort)currentValue;
         }
 
         private void bt_SetPage_Click(object sender, RoutedEventArgs e)
@@ -382,13 +382,14 @@ namespace OBSATIA.Feature_UserControls
 
         private void b_setSlaveAd_Click(object sender, RoutedEventArgs e)
         {
-          if (tb_slaveadd.Text.Trim() == "")
+          byte address;
+          if (!Byte.TryParse(tb_slaveadd.Text.Trim(), System.Globalization.NumberStyles.HexNumber, null, out address))
             {
               MessageBox.Show("Enter a slave address.", "SFP", MessageBoxButton.OK, MessageBoxImage.Asterisk);
             return;
             }
 
-         slaveAddress = Convert.ToByte(tb_slaveadd.Text.Trim(), 16);
+         slaveAddress = address;
           
             
             if ((tb_slaveadd.Text.Trim() == "A0") || (tb_slaveadd.Text.Trim() == "a0"))

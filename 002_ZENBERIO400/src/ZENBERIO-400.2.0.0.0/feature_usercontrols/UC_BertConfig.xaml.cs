@@ -956,7 +956,7 @@ namespace OBSATIA.Feature_UserControls
                         tempTap *= -1;
                     sharedVariables.Tap0ValApplied[index] = sharedVariables.Tap0Val[index];
                     sharedVariables.wrapper.Tap0(index, (int)sharedVariables.Tap0Val[index]);
-                    this.tb_MainTap.SetResourceReference(TextBox.BackgroundProperty, "GridBackgroundBrush");
+                    this.tb_Tap0.SetResourceReference(TextBox.BackgroundProperty, "GridBackgroundBrush");
                 }));
             }
             catch (Exception ex)
@@ -1001,7 +1001,7 @@ namespace OBSATIA.Feature_UserControls
                         tempTap *= -1;
                     sharedVariables.Tap1ValApplied[index] = sharedVariables.Tap1Val[index];
                     sharedVariables.wrapper.Tap1(index, (int)sharedVariables.Tap1Val[index]);
-                    this.tb_MainTap.SetResourceReference(TextBox.BackgroundProperty, "GridBackgroundBrush");
+                    this.tb_Tap1.SetResourceReference(TextBox.BackgroundProperty, "GridBackgroundBrush");
                 }));
             }
             catch (Exception ex)
@@ -1046,7 +1046,7 @@ namespace OBSATIA.Feature_UserControls
                         tempTap *= -1;
                     sharedVariables.Tap2ValApplied[index] = sharedVariables.Tap2Val[index];
                     sharedVariables.wrapper.Tap2(index, (int)sharedVariables.Tap2Val[index]);
-                    this.tb_MainTap.SetResourceReference(TextBox.BackgroundProperty, "GridBackgroundBrush");
+                    this.tb_Tap2.SetResourceReference(TextBox.BackgroundProperty, "GridBackgroundBrush");
                 }));
             }
             catch (Exception ex)
@@ -1091,7 +1091,7 @@ namespace OBSATIA.Feature_UserControls
                         tempTap *= -1;
                     sharedVariables.Tap3ValApplied[index] = sharedVariables.Tap3Val[index];
                     sharedVariables.wrapper.Tap3(index, (int)sharedVariables.Tap3Val[index]);
-                    this.tb_MainTap.SetResourceReference(TextBox.BackgroundProperty, "GridBackgroundBrush");
+                    this.tb_Tap3.SetResourceReference(TextBox.BackgroundProperty, "GridBackgroundBrush");
                 }));
             }
             catch (Exception ex)
@@ -1136,7 +1136,7 @@ namespace OBSATIA.Feature_UserControls
                         tempTap *= -1;
                     sharedVariables.Tap4ValApplied[index] = sharedVariables.Tap4Val[index];
                     sharedVariables.wrapper.Tap4(index, (int)sharedVariables.Tap4Val[index]);
-                    this.tb_MainTap.SetResourceReference(TextBox.BackgroundProperty, "GridBackgroundBrush");
+                    this.tb_Tap4.SetResourceReference(TextBox.BackgroundProperty, "GridBackgroundBrush");
                 }));
             }
             catch (Exception ex)
@@ -1181,7 +1181,7 @@ namespace OBSATIA.Feature_UserControls
                         tempTap *= -1;
                     sharedVariables.Tap5ValApplied[index] = sharedVariables.Tap5Val[index];
                     sharedVariables.wrapper.Tap5(index, (int)sharedVariables.Tap5Val[index]);
-                    this.tb_MainTap.SetResourceReference(TextBox.BackgroundProperty, "GridBackgroundBrush");
+                    this.tb_Tap5.SetResourceReference(TextBox.BackgroundProperty, "GridBackgroundBrush");
                 }));
             }
             catch (Exception ex)
@@ -1226,7 +1226,7 @@ namespace OBSATIA.Feature_UserControls
                         tempTap *= -1;
                     sharedVariables.Tap6ValApplied[index] = sharedVariables.Tap6Val[index];
                     sharedVariables.wrapper.Tap6(index, (int)sharedVariables.Tap6Val[index]);
-                    this.tb_MainTap.SetResourceReference(TextBox.BackgroundProperty, "GridBackgroundBrush");
+                    this.tb_Tap6.SetResourceReference(TextBox.BackgroundProperty, "GridBackgroundBrush");
                 }));
             }
             catch (Exception ex)

@@ -273,6 +273,10 @@ namespace OBSATIA.Feature_UserControls
 
         private void bt_ReadInfo_Click(object sender, RoutedEventArgs e)
         {
+            if (sharedVariables == null || !sharedVariables.statusConnection)
+            {
+                return;
+            }
             ReadCFP2Info();
         }
 
@@ -466,6 +470,11 @@ namespace OBSATIA.Feature_UserControls
         {
             sharedVariables.wrapper.CFP2_4054_ReadMDIO(0xB013, ref tempDouble);
             int data = (int)tempDouble;
+            if (data == -1)
+            {
+                MessageBox.Show("Getting register data through MDIO was unsuccessful");
+                return;
+            }
             if (status)
                 data = data | (1 << channelIdx);
             else

@@ -478,7 +478,7 @@ namespace OBSATIA.Feature_UserControls {
                 l_INTL.Fill = (Brush)(sharedVariables.OSFPmonitor.INTL ? Enumerations.statusFalse : Enumerations.statusNeutral);
                 tb_OSFPTemp.Text = sharedVariables.OSFPmonitor.Temperature.ToString("0.00");
                 tb_OSFPVoltage.Text = sharedVariables.OSFPmonitor.Voltage.ToString("0.00");
-                tb_OSFPCurrent.Text = sharedVariables.OSFPmonitor.Current.ToString("0");
+                tb_OSFPCurrent.Text = sharedVariables.OSFPmonitor.Current.ToString("0.00");
 
                 tb_TXPow1.Text = sharedVariables.OSFPmonitor.TXPower[0].ToString("0.00");
                 tb_TXPow2.Text = sharedVariables.OSFPmonitor.TXPower[1].ToString("0.00");
@@ -612,12 +612,13 @@ namespace OBSATIA.Feature_UserControls {
         private void tb_Data_TextChanged(object sender, TextChangedEventArgs e) {
             if (sharedVariables != null) {
                 int data = 0;
-                if (int.TryParse(tb_Data.Text, System.Globalization.NumberStyles.HexNumber, null, out data)) {
+                string format = rb_DataDec.IsChecked == true ? "D" : "X2";
+                if (int.TryParse(tb_Data.Text, format == "D" ? System.Globalization.NumberStyles.Integer : System.Globalization.NumberStyles.HexNumber, null, out data)) {
                     sharedVariables.ModuleData = (ushort)data;
-                    tb_Data.Text = sharedVariables.ModuleData.ToString("X2");
+                    tb_Data.Text = sharedVariables.ModuleData.ToString(format);
                     tb_Data.SelectionStart = tb_Data.Text.Length;
                 } else {
-                    tb_Data.Text = sharedVariables.ModuleData.ToString("X2");
+                    tb_Data.Text = sharedVariables.ModuleData.ToString(format);
                     tb_Data.SelectionStart = tb_Data.Text.Length;
                 }
             }
@@ -625,7 +626,7 @@ namespace OBSATIA.Feature_UserControls {
 
         private void rb_DataHex_Checked(object sender, RoutedEventArgs e) {
             if (sharedVariables != null) {
-                tb_Data.Text = sharedVariables.ModuleData.ToString("X2");
+                tb_Data.Text = sharedVariables.ModuleData.ToString(rb_DataDec.IsChecked == true ? "D" : "X2");
                 tb_Data.SelectionStart = tb_Data.Text.Length;
             }
         }
@@ -994,6 +995,7 @@ namespace OBSATIA.Feature_UserControls {
         }
 
         private void bt_ReadInfo_Click(object sender, RoutedEventArgs e) {
+            if ((sharedVariables == null) || (sharedVariables.statusConnection == false)) return;
             ReadOSFPInfo();
         }
 

@@ -557,7 +557,7 @@ namespace OBSATIA.Feature_UserControls
 
                 tb_QDDTemp.Text = sharedVariables.QDDmonitor.Temperature.ToString("0.00");
                 tb_QDDVoltage.Text = sharedVariables.QDDmonitor.Voltage.ToString("0.00");
-                tb_QDDCurrent.Text = sharedVariables.QDDmonitor.Current.ToString("0");
+                tb_QDDCurrent.Text = sharedVariables.QDDmonitor.Current.ToString("0.00");
 
                 tb_TXPow1.Text = sharedVariables.QDDmonitor.TXPower[0].ToString("0.00");
                 tb_TXPow2.Text = sharedVariables.QDDmonitor.TXPower[1].ToString("0.00");
@@ -708,15 +708,16 @@ namespace OBSATIA.Feature_UserControls
             if (sharedVariables != null)
             {
                 int hexValue = 0;
-                if (Int32.TryParse(tb_Data.Text, System.Globalization.NumberStyles.HexNumber, null, out hexValue))
+                string format = rb_DataDec.IsChecked == true ? "D" : "X2";
+                if (Int32.TryParse(tb_Data.Text, format == "D" ? System.Globalization.NumberStyles.Integer : System.Globalization.NumberStyles.HexNumber, null, out hexValue))
                 {
                     sharedVariables.ModuleData = (ushort)hexValue;
-                    tb_Data.Text = sharedVariables.ModuleData.ToString("X2");
+                    tb_Data.Text = sharedVariables.ModuleData.ToString(format);
                     tb_Data.SelectionStart = tb_Data.Text.Length;
                 }
                 else
                 {
-                    tb_Data.Text = sharedVariables.ModuleData.ToString("X2");
+                    tb_Data.Text = sharedVariables.ModuleData.ToString(format);
                     tb_Data.SelectionStart = tb_Data.Text.Length;
                 }
             }
@@ -725,7 +726,7 @@ namespace OBSATIA.Feature_UserControls
         {
             if (sharedVariables != null)
             {
-                tb_Data.Text = sharedVariables.ModuleData.ToString("X2");
+                tb_Data.Text = sharedVariables.ModuleData.ToString(rb_DataDec.IsChecked == true ? "D" : "X2");
                 tb_Data.SelectionStart = tb_Data.Text.Length;
             }
         }
@@ -1087,48 +1088,56 @@ namespace OBSATIA.Feature_UserControls
         // slider - output
         private void s_OutPre0_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
+            if (sharedVariables == null || !sharedVariables.statusConnection) return;
             sharedVariables.QDDmonitor.RXOutPreEmph[0] = (int)s_OutPre0.Value;
             RXOutPre(0, sharedVariables.QDDmonitor.RXOutPreEmph[0]);
             tb_OutPre0.Text = sharedVariables.QDDmonitor.RXOutPreEmph[0].ToString();
         }
         private void s_OutPre1_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
+            if (sharedVariables == null || !sharedVariables.statusConnection) return;
             sharedVariables.QDDmonitor.RXOutPreEmph[1] = (int)s_OutPre1.Value;
             RXOutPre(1, sharedVariables.QDDmonitor.RXOutPreEmph[1]);
             tb_OutPre1.Text = sharedVariables.QDDmonitor.RXOutPreEmph[1].ToString();
         }
         private void s_OutPre2_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
+            if (sharedVariables == null || !sharedVariables.statusConnection) return;
             sharedVariables.QDDmonitor.RXOutPreEmph[2] = (int)s_OutPre2.Value;
             RXOutPre(2, sharedVariables.QDDmonitor.RXOutPreEmph[2]);
             tb_OutPre2.Text = sharedVariables.QDDmonitor.RXOutPreEmph[2].ToString();
         }
         private void s_OutPre3_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
+            if (sharedVariables == null || !sharedVariables.statusConnection) return;
             sharedVariables.QDDmonitor.RXOutPreEmph[3] = (int)s_OutPre3.Value;
             RXOutPre(3, sharedVariables.QDDmonitor.RXOutPreEmph[3]);
             tb_OutPre3.Text = sharedVariables.QDDmonitor.RXOutPreEmph[3].ToString();
         }
         private void s_OutPre4_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
+            if (sharedVariables == null || !sharedVariables.statusConnection) return;
             sharedVariables.QDDmonitor.RXOutPreEmph[4] = (int)s_OutPre4.Value;
             RXOutPre(4, sharedVariables.QDDmonitor.RXOutPreEmph[4]);
             tb_OutPre4.Text = sharedVariables.QDDmonitor.RXOutPreEmph[4].ToString();
         }
         private void s_OutPre5_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
+            if (sharedVariables == null || !sharedVariables.statusConnection) return;
             sharedVariables.QDDmonitor.RXOutPreEmph[5] = (int)s_OutPre5.Value;
             RXOutPre(5, sharedVariables.QDDmonitor.RXOutPreEmph[5]);
             tb_OutPre5.Text = sharedVariables.QDDmonitor.RXOutPreEmph[5].ToString();
         }
         private void s_OutPre6_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
+            if (sharedVariables == null || !sharedVariables.statusConnection) return;
             sharedVariables.QDDmonitor.RXOutPreEmph[6] = (int)s_OutPre6.Value;
             RXOutPre(6, sharedVariables.QDDmonitor.RXOutPreEmph[6]);
             tb_OutPre6.Text = sharedVariables.QDDmonitor.RXOutPreEmph[6].ToString();
         }
         private void s_OutPre7_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
+            if (sharedVariables == null || !sharedVariables.statusConnection) return;
             sharedVariables.QDDmonitor.RXOutPreEmph[7] = (int)s_OutPre7.Value;
             RXOutPre(7, sharedVariables.QDDmonitor.RXOutPreEmph[7]);
             tb_OutPre7.Text = sharedVariables.QDDmonitor.RXOutPreEmph[7].ToString();
@@ -1136,6 +1145,7 @@ namespace OBSATIA.Feature_UserControls
 
         private void bt_ReadInfo_Click(object sender, RoutedEventArgs e)
         {
+            if (sharedVariables == null || !sharedVariables.statusConnection) return;
             ReadQDDInfo();
         }
         #endregion

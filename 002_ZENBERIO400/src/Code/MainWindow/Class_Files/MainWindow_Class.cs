@@ -654,7 +654,7 @@ namespace OBSATIA
                 uc_BertConfigAll.UpdateAll();
             }
             
-            Mouse.OverrideCursor = Cursors.Arrow;
+            Mouse.OverrideCursor = null;
         }
 
         public void LoadClockSettingsFromEEPROM()

@@ -584,11 +584,11 @@ namespace OBSATIA.app_code
         [return: MarshalAs(UnmanagedType.I1)]
         public static extern bool api_SFP_ReadSlaveAddress(byte instance, ref int SlaveAddress);
 
-        [DllImport(dllPath, EntryPoint = prefix + "APISFP_ReadSlaveAddress")]
+        [DllImport(dllPath, EntryPoint = prefix + "APISFP_SetSlaveAddress")]
         [return: MarshalAs(UnmanagedType.I1)]
         public static extern bool api_SFP_SetSlaveAddress(byte instance,int SlaveAddress);
 
-        [DllImport(dllPath, EntryPoint = prefix + "APISFP_ReadSlaveAddress")]
+        [DllImport(dllPath, EntryPoint = prefix + "APISFP_SetRegister")]
         [return: MarshalAs(UnmanagedType.I1)]
         public static extern bool api_SFP_SetRegister(byte instance, UInt16 Register, UInt16 Value);
 

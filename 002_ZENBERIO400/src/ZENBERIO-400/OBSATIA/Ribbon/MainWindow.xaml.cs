@@ -252,15 +252,18 @@ namespace OBSATIA
                 {
                     XmlSerializer ser = new XmlSerializer(typeof(MLConfiguration));
 
-                    StreamWriter wr = new StreamWriter(sfd.FileName);
-                    ser.Serialize(wr, sharedVariables.mlConfiguration);
-                    wr.Close();
+                    using (StreamWriter wr = new StreamWriter(sfd.FileName))
+                    {
+                        ser.Serialize(wr, sharedVariables.mlConfiguration);
+                    }
 
                     sharedVariables.SetBoardMessages(BoardMessages.SaveConfiguration, "", false);
                 } 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                System.Windows.MessageBox.Show("Configuration could not be saved");
+                sharedVariables.exceptionLog(ex);
                 return;
             }
         }
@@ -279,10 +282,10 @@ namespace OBSATIA
                 {
                     XmlSerializer deboxer = new XmlSerializer(typeof(MLConfiguration));
 
-                    StreamReader read = new StreamReader(op.FileName);
-
-                    sharedVariables.mlConfiguration = (MLConfiguration)deboxer.Deserialize(read);
-                    read.Close();
+                    using (StreamReader read = new StreamReader(op.FileName))
+                    {
+                        sharedVariables.mlConfiguration = (MLConfiguration)deboxer.Deserialize(read);
+                    }
 
                     sharedVariables.SetBoardMessages(BoardMessages.LoadConfiguration, "", false);
 
@@ -297,7 +300,7 @@ namespace OBSATIA
                 }
                 catch (Exception ex)
                 {
-                    if (sharedVariables.mlConfiguration.type != BoardType.ML4039)
+                    if (sharedVariables.mlConfiguration.type != BoardType.OBSATIA)
                     {
                         System.Windows.MessageBox.Show("File is not compatible with this board type");
                         sharedVariables.exceptionLog(ex);

@@ -184,7 +184,7 @@ namespace OBSATIA.Feature_UserControls
             if (sharedVariables == null || !sharedVariables.statusConnection)
                 return;
 
-            sharedVariables.wrapper.QDD_WriteI2C(sharedVariables.ModuleAddress, sharedVariables.ModulePage);
+            sharedVariables.wrapper.QDD_WriteI2C(sharedVariables.ModuleAddress, sharedVariables.ModuleData);
         }
 
         private void b_ReadData_Click(object sender, RoutedEventArgs e)
