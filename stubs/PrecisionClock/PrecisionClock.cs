@@ -1,6 +1,6 @@
 // Stands in for the clock chip on the board as the clock-chip planning library drives it (namespaces
 // PrecisionClock and PrecisionClockMgr, and FrequencyPlanner.LoopBandwidth), which can't be had. A plain
-// device stand-in with only the members SI5326.cs and MainWindow_xaml.cs use: it keeps the settings and the
+// device stand-in with only the members SI5326.cs and MainWindow.LineRateAndMonitor.cs use: it keeps the settings and the
 // plan it is given and writes them with WriteCustomerRegisters(path) in the register-file format that
 // SI5326.GenerateClockFile parses (4 header lines, then one "<decimal addr>, <hex>h" line a register in
 // ascending address order, register 1 second, no trailer).
