@@ -1,7 +1,7 @@
 /* Stand-in for MLBert_API.dll, the vendor's native driver of the network-attached ZENBERIO-400 BERT board
- * (board ID 0x0FCC, the "4044/4054" API the program P/Invokes in Drivers/ML/ZENBERIO-400/MLBert_API.cs).
+ * (board ID 0x0FCC, the "4044/4054" API the program P/Invokes in ZENBERIO-400/app_code/Wrapper.MLBert_API.cs).
  * Neither the driver nor the board can be had, so this file is the board: it keeps the board's state in
- * memory and does the work on it, exporting only the entry points the program reaches (shared/BOARD.md).
+ * memory and does the work on it, exporting only the entry points the program reaches.
  *
  * - The board answers at MLBERT_BOARD_IP (default 127.0.0.1); a malformed or any other address is refused.
  * - The adapter plugged is MLBERT_BOARD_ADAPTER (TransceiverType: 1 QSFP-DD, 2 OSFP, 3 QSFP, 4 SFP, 5 CFP2,

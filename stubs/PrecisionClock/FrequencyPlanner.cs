@@ -1,6 +1,6 @@
 // Stands in for the FrequencyPlanner namespace of the clock-chip planning library (Si5326 divider planning),
 // which can't be had. Only the members SI5326.cs and frequencyplanner.cs use; the plans are computed from the
-// Si5326 datasheet rules (shared/CLOCK.md part A.2) in exact integer and rational arithmetic.
+// Si5326 datasheet rules in exact integer and rational arithmetic.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -195,7 +195,7 @@ namespace FrequencyPlanner
         public bool isFine;
     }
 
-    // Decision (CLOCK.md A): every ChipTypeOption, AnyRangeOptions included, gets the widest (speed grade A)
+    // Every ChipTypeOption, AnyRangeOptions included, gets the widest (speed grade A)
     // Si5326 ranges, and the bools of IsValid*Frequency (always false in the callers) mean the unrestricted case.
     public class Range
     {
@@ -203,7 +203,7 @@ namespace FrequencyPlanner
         {
         }
 
-        // Decision (CLOCK.md A): the Si5326 is narrowband (f3 2 kHz - 2 MHz).
+        // The Si5326 is narrowband (f3 2 kHz - 2 MHz).
         public bool UseNarrowband
         {
             get { return true; }
@@ -229,7 +229,7 @@ namespace FrequencyPlanner
         public int N1_MAX_FIND, N2_MAX_FIND;
 
         // All exact plans for fout1 = fin * num / den; f3 is 2 kHz - 2 MHz (the Si5326 is narrowband whatever
-        // useNarrowband says). Decision (CLOCK.md A): restricted (always false in the callers) is the unrestricted
+        // useNarrowband says). Restricted (always false in the callers) is the unrestricted
         // case, so it changes nothing.
         public FrequencyPlanListM FindDividers(long finHz, long foutOverFinNum, long foutOverFinDen, bool useNarrowband, bool restricted, RatioList inputRatios, RatioList outputRatios)
         {
@@ -237,7 +237,7 @@ namespace FrequencyPlanner
             long gcd = GCD.ComputeGCD_Iterative(foutOverFinNum, foutOverFinDen);
             long num = foutOverFinNum / gcd, den = foutOverFinDen / gcd;
             long n31Max = Math.Min(Si5326Rules.N3Max, finHz / Si5326Rules.F3Min);
-            // Decision (CLOCK.md A): N1_MAX_FIND caps how many N1 = N1_HS*NC1_LS candidates are tried, ascending N1.
+            // N1_MAX_FIND caps how many N1 = N1_HS*NC1_LS candidates are tried, ascending N1.
             foreach (int[] candidate in Si5326Rules.N1Candidates(finHz, num, den, outputRatios).Take(N1_MAX_FIND))
             {
                 long n1 = candidate[0] * candidate[1];
@@ -249,7 +249,7 @@ namespace FrequencyPlanner
                 }
                 long a = num * (n1 / n1Gcd);
                 long kMin = Si5326Rules.Ceiling(finHz, Si5326Rules.F3Max * b);
-                // Decision (CLOCK.md A): N2_MAX_FIND caps how many multiples k are tried per N1, from the
+                // N2_MAX_FIND caps how many multiples k are tried per N1, from the
                 // smallest k that puts f3 at or below 2 MHz.
                 for (long k = kMin; k < kMin + N2_MAX_FIND && k * b <= n31Max; k++)
                 {

@@ -36,7 +36,7 @@ namespace ZENBERIO400.Tests
             Assert.Equal(sharedVariables.clockOut, boardClock, 6);
         }
 
-        // Job 4: ApplyLine (MainWindow_xaml:114) sends the line settings; on connect LoadClockSettingsFromEEPROM reads them back.
+        // ApplyLine sends the line settings; on connect LoadClockSettingsFromEEPROM reads them back.
         [Fact]
         public void AppliedLineRateIsReadBackAndLocksTheTransmitter()
         {
@@ -102,7 +102,7 @@ namespace ZENBERIO400.Tests
             SharedVariables sharedVariables = Board.ConnectAndApply();
             Wrapper wrapper = sharedVariables.wrapper;
             int index = 5;
-            wrapper.ReadCalibrationValues(ref sharedVariables.calibrationVal);   // on connect (MainWindow_Class:559)
+            wrapper.ReadCalibrationValues(ref sharedVariables.calibrationVal);   // on connect (bt_Connect_Click)
             sharedVariables.CalibrationMode = 1;
             double calibrated = sharedVariables.calibrationVal[(index) * 14 + sharedVariables.CalibrationMode * 7 + ((int)90.0 - 60) / 10];
             wrapper.OutputLevel((ushort)index, 90);

@@ -15,7 +15,7 @@ namespace ZENBERIO400.Tests
     {
     }
 
-    // Connects the way bt_Connect_Click does (MainWindow_Class:416-484) to the board at MLBERT_BOARD_IP.
+    // Connects the way bt_Connect_Click does to the board at MLBERT_BOARD_IP.
     internal static class Board
     {
         public static readonly string IP = Environment.GetEnvironmentVariable("MLBERT_BOARD_IP") ?? "127.0.0.1";
@@ -40,7 +40,7 @@ namespace ZENBERIO400.Tests
             return sharedVariables;
         }
 
-        // ApplyLine (MainWindow_xaml:114) with the window's settings (VCO clock, PAM4, no FEC unless asked), then
+        // ApplyLine with the window's settings (VCO clock, PAM4, no FEC unless asked), then
         // every channel on the same PRBS and error insertion off, as the check box starts.
         public static SharedVariables ConnectAndApply(double lineRate = 26.5625, int fecEnable = 0)
         {
@@ -75,7 +75,7 @@ namespace ZENBERIO400.Tests
             Assert.Equal(Revision.revB, sharedVariables.Check4054_400Revision());
             Assert.True(wrapper.ReadFirmwareRevision() > 2.0);
             Assert.Equal(TransceiverType.QSFP, sharedVariables.TransType);
-            Assert.True(wrapper.GetAPIRev() > 0);   // job 24: the About window shows it beside the firmware revision
+            Assert.True(wrapper.GetAPIRev() > 0);   // the About window shows it beside the firmware revision
 
             Assert.True(wrapper.Disconnect());
             Assert.Equal(0, wrapper.ReadBoardID());

@@ -8,7 +8,7 @@ namespace ZENBERIO400.Tests
 {
     public class ConfigurationFileTests
     {
-        // Job 1: the window creates SharedVariables and starts the tracers, so every catch block can log.
+        // The window creates SharedVariables and starts the tracers, so every catch block can log.
         [Fact]
         public void StartedTracersLogExceptions()
         {
@@ -20,7 +20,7 @@ namespace ZENBERIO400.Tests
             Assert.Equal(1, sharedVariables.expectionCounter);
         }
 
-        // Job 23: the save handler fills MLConfiguration through SharedVariables and serializes it; the load handler reads it back.
+        // The save handler fills MLConfiguration through SharedVariables and serializes it; the load handler reads it back.
         [Theory]
         [InlineData(BoardType.OBSATIA, true)]
         [InlineData(BoardType.ML4039, false)]
