@@ -31,8 +31,8 @@ namespace ML
                 decimal lastXtemp;
                 decimal D_0 = 1; //Current denominator value
                 decimal D_1 = 0; //Previous denominator value
-                decimal D_N_MAX = (decimal)((1UL << D_res) - 1); //Largest allowed denominator value
-                decimal N_N_MAX = (decimal)((1UL << N_Res) - 1); //Largest allowed numerator value
+                decimal D_N_MAX = (1UL << D_res) - 1; //Largest allowed denominator value
+                decimal N_N_MAX = (1UL << N_Res) - 1; //Largest allowed numerator value
                 decimal N_p1 = System.Math.Floor(X); //Current numerator value
 
                 decimal currentTol = 1; //Difference between the input and the current ratio
@@ -132,11 +132,11 @@ namespace ML
         public static double dec2frac(this decimal dbl)
         {
             var temp = dbl;
-            var one = (int)System.Math.Truncate(temp);
-            var two = (System.Math.Abs(temp).ToString(System.Globalization.CultureInfo.InvariantCulture) + ".").Split('.')[1];
-            var Numerator = System.Convert.ToDouble("0" + two); // a whole number has no fraction digits
-            var denominator = System.Math.Pow(10, two.Length);
-            Numerator = System.Math.Sign(temp) * Numerator + one * denominator;
+            var integerPart = (int)System.Math.Truncate(temp);
+            var fractionDigits = (System.Math.Abs(temp).ToString(System.Globalization.CultureInfo.InvariantCulture) + ".").Split('.')[1];
+            var Numerator = System.Convert.ToDouble("0" + fractionDigits); // a whole number has no fraction digits
+            var denominator = System.Math.Pow(10, fractionDigits.Length);
+            Numerator = System.Math.Sign(temp) * Numerator + integerPart * denominator;
 
             return Numerator;
         }

@@ -335,7 +335,7 @@ namespace OBSATIA
         public void SetSharedVariables(ref SharedVariables shared_Variables)
         {
             uc_LockStatus.SetSharedVariables(ref shared_Variables);
-            uC_SERtaps.SetSharedVariables(ref sharedVariables, this);
+            uc_SERtable.SetSharedVariables(ref sharedVariables, this);
             uc_CFP8.SetSharedVariables(ref shared_Variables);
             uc_QDD.SetSharedVariables(ref shared_Variables);
             uc_OSFP.SetSharedVariables(ref shared_Variables);
@@ -347,9 +347,7 @@ namespace OBSATIA
             BERSNRgraphManager.SetSharedVariables(ref sharedVariables);
 
 
-            int numberOfChannels = sharedVariables.numberOfChannels;
-
-            switch (numberOfChannels)
+            switch (sharedVariables.numberOfChannels)
             {
                 case 1:
                     uc_BertConfig1.SetSharedVariables(0, ref shared_Variables);
@@ -565,7 +563,7 @@ namespace OBSATIA
 
                         this.BERSNRgraphManager.graph.MasterPane.PaneList[0].CurveList.Clear();
                         this.BERSNRgraphManager.RefreshGraph();
-                        this.uC_SERtaps.ClearTable();
+                        this.uc_SERtable.ClearTable();
                         for (int channel = 0; channel < sharedVariables.numberOfChannels; channel++)
                         {
                             this.HistogramgraphManager[channel].graph.MasterPane.PaneList[0].CurveList.Clear();
@@ -681,7 +679,7 @@ namespace OBSATIA
             
             this.cbxExternal.IsChecked = sharedVariables.ClockSource == 0 ? true : false;
 
-            this.cb_eyeMode.SelectedIndex = sharedVariables.EyeMode == 0 ? 0 : 1;
+            this.cb_eyeMode.SelectedIndex = sharedVariables.EyeMode == EyeMode_ML4004.Pam4 ? 0 : 1;
             this.cb_eyeMode_DropDownClosed(null, null);
 
             this.cbx_PreCoding.IsChecked = sharedVariables.PreCoding == 0 ? false : true;
@@ -714,7 +712,7 @@ namespace OBSATIA
             string onlyForValidation = Txt.Text.Substring(0, caretPos) + e.Text + Txt.Text.Substring(caretPos + Txt.SelectionLength);
 
             if (onlyForValidation == "." || onlyForValidation == "0" || onlyForValidation == "0."
-                || onlyForValidation == "1" || onlyForValidation == "1." || onlyForValidation == ReleaseVersion)
+                || onlyForValidation == "1" || onlyForValidation == "1." || onlyForValidation == "1.1")
             {
                 return ;
             }
@@ -799,7 +797,7 @@ namespace OBSATIA
         {
             double tmp = 0;
 
-            sharedVariables.ClockSource = cbxExternal.IsChecked == true ? (ushort)0 : (ushort)1;
+            sharedVariables.ClockSource = cbxExternal.IsChecked == true ? 0 : 1;
             sharedVariables.EyeMode = (EyeMode_ML4004)this.cb_eyeMode.SelectedIndex;
             sharedVariables.PreCoding = cbx_PreCoding.IsChecked == false ? 0 : 1;
             sharedVariables.GrayMapping = cbx_GrayMapping.IsChecked == false ? 0 : 1;

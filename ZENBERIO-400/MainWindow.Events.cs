@@ -142,11 +142,11 @@ namespace OBSATIA
             {
                 if ((bool)cbxExternal.IsChecked)
                 {
-                    int comboValue = 0;
-                    int r = 0;
-                    r = SearchForDivider(sharedVariables.lineRate, ref comboValue);
-                    double fprf25 = (sharedVariables.lineRate * 1000.0) / r;
-                    cbxExternal.Content = "External Clk: " + fprf25.ToString("0.000") + " MHz";
+                    int modeIndex = 0;
+                    int divider = 0;
+                    divider = SearchForDivider(sharedVariables.lineRate, ref modeIndex);
+                    double externalClock = (sharedVariables.lineRate * 1000.0) / divider;
+                    cbxExternal.Content = "External Clk: " + externalClock.ToString("0.000") + " MHz";
                 }
                 else
                 {

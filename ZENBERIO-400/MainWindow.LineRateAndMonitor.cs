@@ -22,7 +22,7 @@ namespace OBSATIA
     ///
     public partial class MainWindow : Window
     {
-        #region refactor
+        #region Line rate configuration
         public void ApplyLine()
         {
             StopThreads();
@@ -73,27 +73,27 @@ namespace OBSATIA
                         }
 
                         //*************** CONFIGURE PLL OUTPUTS AND CONFIGURE 
-                        int s = 0;
-                        Divider = SearchForDivider(sharedVariables.lineRate, ref s);
+                        int modeIndex = 0;
+                        Divider = SearchForDivider(sharedVariables.lineRate, ref modeIndex);
 
                         if (Divider != 0)
                         {
                             var clk1 = sharedVariables.lineRate * 1000.0 / Divider;
 
-                            sharedVariables.Mode = (SI5346.Si5436Mode)Convert.ToUInt16(0);
-                            sharedVariables.dso_enable = Convert.ToUInt16(0);
+                            sharedVariables.Mode = SI5346.Si5436Mode.BertOnly;
+                            sharedVariables.dso_enable = 0;
                             sharedVariables.Fin = 156.25m;
                             sharedVariables.Fout = (decimal)clk1;
                         }
 
                         if (rb_cloutref.IsChecked == true)
                         {
-                            sharedVariables.clockOut = (double)sharedVariables.lineRate * 1000.0 / (double)Divider;
+                            sharedVariables.clockOut = sharedVariables.lineRate * 1000.0 / Divider;
                         }
                         else
                         {
                             sharedVariables.RateDivider = cb_Ratedivider.SelectedIndex;
-                            sharedVariables.clockOut = (double)sharedVariables.lineRate * 1000.0 / 32.0 / (double)Math.Pow(2.0, sharedVariables.RateDivider);
+                            sharedVariables.clockOut = sharedVariables.lineRate * 1000.0 / 32.0 / Math.Pow(2.0, sharedVariables.RateDivider);
                         }
 
                         Dispatcher.Invoke(new Action(() =>
@@ -105,24 +105,24 @@ namespace OBSATIA
 
                         //***************
 
-                        int j = 0;
+                        int side = 0;
                         if (sharedVariables._7TapsGUI)
-                            j = 1;
+                            side = 1;
                         else
-                            j = 0;
+                            side = 0;
 
-                        sharedVariables.wrapper.LineRateConfiguration_4044B(sharedVariables.lineRate, (int)sharedVariables.ClockSource, (int)sharedVariables.EyeMode, 0, sharedVariables.GrayMapping, (int)sharedVariables.FECEnable, (int)sharedVariables.FECType,j);
+                        sharedVariables.wrapper.LineRateConfiguration_4044B(sharedVariables.lineRate, sharedVariables.ClockSource, (int)sharedVariables.EyeMode, 0, sharedVariables.GrayMapping, sharedVariables.FECEnable, sharedVariables.FECType,side);
 
                         //*************** UPDATE VARIABLES THAT DEPEND ON THE LOADED CONFIGURATION
 
                         if (sharedVariables.lineRate < 15)
                         {
-                            sharedVariables.CalibrationMode = (int)0;
+                            sharedVariables.CalibrationMode = 0;
 
                         }
                         else
                         {
-                            sharedVariables.CalibrationMode = (int)1;
+                            sharedVariables.CalibrationMode = 1;
                         }
 
                         uc_BertConfig1.HideAndShowControlDependingOnWorkingMode();
@@ -294,7 +294,7 @@ namespace OBSATIA
                             if (sharedVariables.BERIsRunning && TC_MaintabControl.SelectedIndex == 0)
                             {
                                 sharedVariables.wrapper.ReadBERRealTime(ref sharedVariables.berErrorCount, ref sharedVariables.timeSpentIns);
-                                sharedVariables.TotalBits = (double)sharedVariables.lineRate * 1000000000.0 * sharedVariables.timeSpentIns;
+                                sharedVariables.TotalBits = sharedVariables.lineRate * 1000000000.0 * sharedVariables.timeSpentIns;
                                 if (sharedVariables.EyeMode == EyeMode_ML4004.NRZ)
                                 {
                                     sharedVariables.TotalBits *= 2;
@@ -354,7 +354,7 @@ namespace OBSATIA
                                 sharedVariables.wrapper.ReadErrorCorrectionPolarisAll(sharedVariables.BERValue, sharedVariables.Corrected, sharedVariables.Codewords, sharedVariables.Uncorrected, sharedVariables.FECaligned, sharedVariables.FEC_symbol_hist_on);
 
                                 //READ BER FROM UNSIGNED CHAR BERVALUE
-                                sharedVariables.TotalBits = (double)sharedVariables.lineRate * 1000000000.0 * (double)sharedVariables.BERValue[0];
+                                sharedVariables.TotalBits = sharedVariables.lineRate * 1000000000.0 * sharedVariables.BERValue[0];
                                 if (sharedVariables.EyeMode == EyeMode_ML4004.NRZ)
                                 {
                                     sharedVariables.TotalBits *= 2;
@@ -372,7 +372,7 @@ namespace OBSATIA
                                             Dispatcher.Invoke(new Action(() =>
                                             {
 
-                                                uC_SERtaps.SetValues();
+                                                uc_SERtable.SetValues();
 
                                             }));
                                         }
@@ -380,7 +380,7 @@ namespace OBSATIA
                                         {
                                             Dispatcher.Invoke(new Action(() =>
                                             {
-                                                uC_SERtaps.ClearChannel(i);
+                                                uc_SERtable.ClearChannel(i);
                                             }));
                                         }
                                         sharedVariables.refreshGraph = true;

@@ -271,20 +271,20 @@ namespace OBSATIA
         private void lb_LoadConf_m_Click(object sender, RoutedEventArgs e)
         {
 
-            System.Windows.Forms.OpenFileDialog op = new System.Windows.Forms.OpenFileDialog();
-            op.Filter = "BertConfig|*.bertConfig";
-            op.FilterIndex = 0;
+            System.Windows.Forms.OpenFileDialog ofd = new System.Windows.Forms.OpenFileDialog();
+            ofd.Filter = "BertConfig|*.bertConfig";
+            ofd.FilterIndex = 0;
 
 
-            if (op.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            if (ofd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 try
                 {
-                    XmlSerializer deboxer = new XmlSerializer(typeof(MLConfiguration));
+                    XmlSerializer serializer = new XmlSerializer(typeof(MLConfiguration));
 
-                    using (StreamReader read = new StreamReader(op.FileName))
+                    using (StreamReader reader = new StreamReader(ofd.FileName))
                     {
-                        sharedVariables.mlConfiguration = (MLConfiguration)deboxer.Deserialize(read);
+                        sharedVariables.mlConfiguration = (MLConfiguration)serializer.Deserialize(reader);
                     }
 
                     sharedVariables.SetBoardMessages(BoardMessages.LoadConfiguration, "", false);
@@ -377,7 +377,7 @@ namespace OBSATIA
                     sharedVariables.Codewords[i] = 0;
                     sharedVariables.BERValue[i] = 0;
                     sharedVariables.CheckLock[i] = true;
-                    uC_SERtaps.ClearTable();
+                    uc_SERtable.ClearTable();
                     sharedVariables.SERCount[i] = 0;
                 }
 
@@ -418,8 +418,8 @@ namespace OBSATIA
 
         private void cb_FECPattern_DropDownClosed(object sender, EventArgs e)
         {
-            ushort cb_selectedIndex = (ushort)cb_FECPattern.SelectedIndex;
-            sharedVariables.wrapper.AccessBoardRegister(1, 0, 0x120, ref cb_selectedIndex);
+            ushort fecPattern = (ushort)cb_FECPattern.SelectedIndex;
+            sharedVariables.wrapper.AccessBoardRegister(1, 0, 0x120, ref fecPattern);
         }
 
         private void cb_fecdisplay_DropDownClosed(object sender, EventArgs e)
@@ -449,7 +449,7 @@ namespace OBSATIA
 
             UpdateGraphDisplay();
 
-            this.uC_SERtaps.UpdateDisplay();
+            this.uc_SERtable.UpdateDisplay();
         }
 
         private void UpdateBER_SNR_HistogramDisplay()

@@ -27,7 +27,7 @@ namespace OBSATIA
 {
     public partial class MainWindow : Window
     {
-        #region Eth
+        #region Version, events and shared variables
 
         public const string ReleaseVersion = "1.1";
         public const string SvnRevision = "5";
@@ -68,7 +68,7 @@ namespace OBSATIA
 
         GraphManager BERSNRgraphManager;
         public GraphManager[] HistogramgraphManager;
-        UC_SERtable uC_SERtaps;
+        UC_SERtable uc_SERtable;
 
         ZedGraph.PointPairList points = new ZedGraph.PointPairList();
 
@@ -132,7 +132,7 @@ namespace OBSATIA
             BERSNRgraphManager = new GraphManager(ref BERSNRGraph, sharedVariables.numberOfChannels);
 
             //SEr Taps
-            uC_SERtaps = new UC_SERtable();
+            uc_SERtable = new UC_SERtable();
 
 
             //Histogram
@@ -153,7 +153,7 @@ namespace OBSATIA
             g_BERSNRGraph.Children.Add(BERSNRhost);
             BERSNRGraph.SendToBack();
 
-            g_SER.Children.Add(uC_SERtaps);
+            g_SER.Children.Add(uc_SERtable);
 
             g_HistoGraph1.Children.Add(Histogramhost[0]);
             Histogramgraph[0].SendToBack();
@@ -221,23 +221,23 @@ namespace OBSATIA
             if (sharedVariables == null || !sharedVariables.statusConnection)
                 return;
 
-            if (((uc_BertConfig1 as UC_BertConfig).CTLEValue == sharedVariables.CTLEValue[0]) &&
-                ((uc_BertConfig2 as UC_BertConfig).CTLEValue == sharedVariables.CTLEValue[1]) &&
-                ((uc_BertConfig3 as UC_BertConfig).CTLEValue == sharedVariables.CTLEValue[2]) &&
-                ((uc_BertConfig4 as UC_BertConfig).CTLEValue == sharedVariables.CTLEValue[3]) &&
-                ((uc_BertConfig5 as UC_BertConfig).CTLEValue == sharedVariables.CTLEValue[4]) &&
-                ((uc_BertConfig6 as UC_BertConfig).CTLEValue == sharedVariables.CTLEValue[5]) &&
-                ((uc_BertConfig7 as UC_BertConfig).CTLEValue == sharedVariables.CTLEValue[6]) &&
-                ((uc_BertConfig8 as UC_BertConfig).CTLEValue == sharedVariables.CTLEValue[7]) &&
-                ((uc_BertConfig1 as UC_BertConfig).DSPMode == sharedVariables.DSPMode[0]) &&
+            if ((uc_BertConfig1.CTLEValue == sharedVariables.CTLEValue[0]) &&
+                (uc_BertConfig2.CTLEValue == sharedVariables.CTLEValue[1]) &&
+                (uc_BertConfig3.CTLEValue == sharedVariables.CTLEValue[2]) &&
+                (uc_BertConfig4.CTLEValue == sharedVariables.CTLEValue[3]) &&
+                (uc_BertConfig5.CTLEValue == sharedVariables.CTLEValue[4]) &&
+                (uc_BertConfig6.CTLEValue == sharedVariables.CTLEValue[5]) &&
+                (uc_BertConfig7.CTLEValue == sharedVariables.CTLEValue[6]) &&
+                (uc_BertConfig8.CTLEValue == sharedVariables.CTLEValue[7]) &&
+                (uc_BertConfig1.DSPMode == sharedVariables.DSPMode[0]) &&
 
-                ((uc_BertConfig2 as UC_BertConfig).DSPMode == sharedVariables.DSPMode[1]) &&
-                ((uc_BertConfig3 as UC_BertConfig).DSPMode == sharedVariables.DSPMode[2]) &&
-                ((uc_BertConfig4 as UC_BertConfig).DSPMode == sharedVariables.DSPMode[3]) &&
-                ((uc_BertConfig5 as UC_BertConfig).DSPMode == sharedVariables.DSPMode[4]) &&
-                ((uc_BertConfig6 as UC_BertConfig).DSPMode == sharedVariables.DSPMode[5]) &&
-                ((uc_BertConfig7 as UC_BertConfig).DSPMode == sharedVariables.DSPMode[6]) &&
-                ((uc_BertConfig8 as UC_BertConfig).DSPMode == sharedVariables.DSPMode[7]))
+                (uc_BertConfig2.DSPMode == sharedVariables.DSPMode[1]) &&
+                (uc_BertConfig3.DSPMode == sharedVariables.DSPMode[2]) &&
+                (uc_BertConfig4.DSPMode == sharedVariables.DSPMode[3]) &&
+                (uc_BertConfig5.DSPMode == sharedVariables.DSPMode[4]) &&
+                (uc_BertConfig6.DSPMode == sharedVariables.DSPMode[5]) &&
+                (uc_BertConfig7.DSPMode == sharedVariables.DSPMode[6]) &&
+                (uc_BertConfig8.DSPMode == sharedVariables.DSPMode[7]))
             {
                 //All values equal
                 double temp = 0;

@@ -350,15 +350,12 @@ namespace OBSATIA
 
         public string GraphLabling(int channel)
         {
-            string label = "Ch" + channel;
-            return label;
+            return "Ch" + channel;
         }
 
         public void ConfigurationStructureInital()
         {
-            int EVBRevision;
-            EVBRevision = boardID;
-            switch (EVBRevision)
+            switch (boardID)
             {
                 case 4044:
                     mlConfiguration.type = BoardType.ML4044;
@@ -597,8 +594,8 @@ namespace OBSATIA
         public string CheckCalibrationValue()
         {
 
-            double[] Fusalue = new double[320];
-            wrapper.ReadCalibrationValues(ref Fusalue);
+            double[] calibrationValues = new double[320];
+            wrapper.ReadCalibrationValues(ref calibrationValues);
             List<double>[] Low;
             Low = new List<double>[8];
             List<double>[] High;
@@ -613,8 +610,8 @@ namespace OBSATIA
                     High[i] = new List<double>();
                     for (int j = 0; j < 5; j++)
                     {
-                        Low[i].Add(Fusalue[i * 10 + j]);
-                        High[i].Add(Fusalue[i * 10 + j + 5]);
+                        Low[i].Add(calibrationValues[i * 10 + j]);
+                        High[i].Add(calibrationValues[i * 10 + j + 5]);
                     }
                     if (Low[i][0] == 0 && Low[i][1] == 0 && Low[i][2] == 0 && Low[i][3] == 0 && Low[i][4] == 0)
                     {
@@ -1480,7 +1477,7 @@ namespace OBSATIA
         /// <summary>
         /// Accumulator for the number of bits read during BER Test for each channels.
         /// </summary>
-        public UInt64[] berErrorCount = new UInt64[8];
+        public UInt64[] berErrorCount = new UInt64[MAX_CHANNELS];
         /// <summary>
         /// Accumulate all bits recieved from transceiver.
         /// </summary>

@@ -332,8 +332,7 @@ namespace OBSATIA.Feature_UserControls
                     this.Dispatcher.Invoke(DispatcherPriority.Background, (Action)(() =>
 
                     {
-                        String str = this.tb_UserDefined.Text;
-                        UserPattern = Convert.ToUInt64(str, 16);
+                        UserPattern = Convert.ToUInt64(this.tb_UserDefined.Text, 16);
                         UserPatternLo = (uint)(UserPattern & 0xFFFFFFFF);
                         UserPatternMid = (uint)((UserPattern & 0xFFFFFFFF00000000) >> 32);
                         sharedVariables.wrapper.SetTxUserPatternVega(index, UserPatternLo,UserPatternMid);
@@ -904,7 +903,7 @@ namespace OBSATIA.Feature_UserControls
                 rmb_CTLE.Label = "";
                 return;
             }
-            lb_CTLEValue.Content = ((double)s_CTLElevel.Value).ToString("0");
+            lb_CTLEValue.Content = s_CTLElevel.Value.ToString("0");
             CTLEValue = (int)s_CTLElevel.Value;
 
         }

@@ -816,14 +816,14 @@ namespace OBSATIA.Feature_UserControls
                 return;
             }
 
-            mainWindow.uc_BertConfig1.s_CTLElevel.Value = (double)CTLEValue;
-            mainWindow.uc_BertConfig2.s_CTLElevel.Value = (double)CTLEValue;
-            mainWindow.uc_BertConfig3.s_CTLElevel.Value = (double)CTLEValue;
-            mainWindow.uc_BertConfig4.s_CTLElevel.Value = (double)CTLEValue;
-            mainWindow.uc_BertConfig5.s_CTLElevel.Value = (double)CTLEValue;
-            mainWindow.uc_BertConfig6.s_CTLElevel.Value = (double)CTLEValue;
-            mainWindow.uc_BertConfig7.s_CTLElevel.Value = (double)CTLEValue;
-            mainWindow.uc_BertConfig8.s_CTLElevel.Value = (double)CTLEValue;
+            mainWindow.uc_BertConfig1.s_CTLElevel.Value = CTLEValue;
+            mainWindow.uc_BertConfig2.s_CTLElevel.Value = CTLEValue;
+            mainWindow.uc_BertConfig3.s_CTLElevel.Value = CTLEValue;
+            mainWindow.uc_BertConfig4.s_CTLElevel.Value = CTLEValue;
+            mainWindow.uc_BertConfig5.s_CTLElevel.Value = CTLEValue;
+            mainWindow.uc_BertConfig6.s_CTLElevel.Value = CTLEValue;
+            mainWindow.uc_BertConfig7.s_CTLElevel.Value = CTLEValue;
+            mainWindow.uc_BertConfig8.s_CTLElevel.Value = CTLEValue;
             CTLEValue_Changed();
             mainWindow.uc_BertConfig1.s_CTLElevel_LostFocus(null, null);
             mainWindow.uc_BertConfig2.s_CTLElevel_LostFocus(null, null);

@@ -101,7 +101,7 @@ namespace OBSATIA.Feature_UserControls
         {
             byte[] vendorNameBytes = new byte[16];
             string ToReturned = "";
-            int tenptenpchar;
+            int charCode;
 
             double tempDouble = 0;
             for (int i = 0; i < 16; i++)
@@ -112,8 +112,8 @@ namespace OBSATIA.Feature_UserControls
 
             foreach (byte b in vendorNameBytes)
             {
-                tenptenpchar = StringIntoValue(b.ToString("X2"));
-                ToReturned = ToReturned + System.Convert.ToChar(tenptenpchar).ToString();
+                charCode = StringIntoValue(b.ToString("X2"));
+                ToReturned = ToReturned + System.Convert.ToChar(charCode).ToString();
             }
 
             return ToReturned;
@@ -121,21 +121,21 @@ namespace OBSATIA.Feature_UserControls
 
         private string ReadSerialNumber()
         {
-            byte[] vendorNameBytes = new byte[16];
+            byte[] serialNumberBytes = new byte[16];
             string ToReturned = "";
-            int tenptenpchar;
+            int charCode;
 
             double tempDouble = 0;
             for (int i = 0; i < 16; i++)
             {
                 sharedVariables.wrapper.CFP2_4054_ReadMDIO(0x8044 + i, ref tempDouble);
-                vendorNameBytes[i] = (byte)tempDouble;
+                serialNumberBytes[i] = (byte)tempDouble;
             }
 
-            foreach (byte b in vendorNameBytes)
+            foreach (byte b in serialNumberBytes)
             {
-                tenptenpchar = StringIntoValue(b.ToString("X2"));
-                ToReturned = ToReturned + System.Convert.ToChar(tenptenpchar).ToString();
+                charCode = StringIntoValue(b.ToString("X2"));
+                ToReturned = ToReturned + System.Convert.ToChar(charCode).ToString();
             }
 
             return ToReturned;
@@ -144,21 +144,21 @@ namespace OBSATIA.Feature_UserControls
 
         private string ReadPartNumber()
         {
-            byte[] vendorNameBytes = new byte[16];
+            byte[] partNumberBytes = new byte[16];
             string ToReturned = "";
-            int tenptenpchar;
+            int charCode;
 
             double tempDouble = 0;
             for (int i = 0; i < 16; i++)
             {
                 sharedVariables.wrapper.CFP2_4054_ReadMDIO(0x8034 + i, ref tempDouble);
-                vendorNameBytes[i] = (byte)tempDouble;
+                partNumberBytes[i] = (byte)tempDouble;
             }
 
-            foreach (byte b in vendorNameBytes)
+            foreach (byte b in partNumberBytes)
             {
-                tenptenpchar = StringIntoValue(b.ToString("X2"));
-                ToReturned = ToReturned + System.Convert.ToChar(tenptenpchar).ToString();
+                charCode = StringIntoValue(b.ToString("X2"));
+                ToReturned = ToReturned + System.Convert.ToChar(charCode).ToString();
             }
 
             return ToReturned;

@@ -377,8 +377,8 @@ namespace OBSATIA.Feature_UserControls {
             return resultString;
         }
         public void ResetControls() {
-            l_MODPRS.Fill = (Brush)Enumerations.statusNeutral;
-            l_INTL.Fill = (Brush)Enumerations.statusNeutral;
+            l_MODPRS.Fill = Enumerations.statusNeutral;
+            l_INTL.Fill = Enumerations.statusNeutral;
             tb_VendorName.Text = "";                // Initialize Vendors Name
             tb_SerialNumber.Text = "";              // Initialize Serial Number
             tb_PartNumber.Text = "";                // Initialize Part Number
@@ -474,8 +474,8 @@ namespace OBSATIA.Feature_UserControls {
         }
         public void RefreshDisplay() {
             if (sharedVariables.statusConnection == true) {
-                l_MODPRS.Fill = (Brush)(sharedVariables.OSFPmonitor.MODPRS ? Enumerations.statusTrue : Enumerations.statusNeutral);
-                l_INTL.Fill = (Brush)(sharedVariables.OSFPmonitor.INTL ? Enumerations.statusFalse : Enumerations.statusNeutral);
+                l_MODPRS.Fill = sharedVariables.OSFPmonitor.MODPRS ? Enumerations.statusTrue : Enumerations.statusNeutral;
+                l_INTL.Fill = sharedVariables.OSFPmonitor.INTL ? Enumerations.statusFalse : Enumerations.statusNeutral;
                 tb_OSFPTemp.Text = sharedVariables.OSFPmonitor.Temperature.ToString("0.00");
                 tb_OSFPVoltage.Text = sharedVariables.OSFPmonitor.Voltage.ToString("0.00");
                 tb_OSFPCurrent.Text = sharedVariables.OSFPmonitor.Current.ToString("0.00");

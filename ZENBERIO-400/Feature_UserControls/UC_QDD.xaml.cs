@@ -154,14 +154,14 @@ namespace OBSATIA.Feature_UserControls
             cb_RXDis6.IsChecked = sharedVariables.QDDmonitor.RXDis[6];
             cb_RXDis7.IsChecked = sharedVariables.QDDmonitor.RXDis[7];
 
-            s_InputEq0.Value = (double)sharedVariables.QDDmonitor.TXInEqua[0];
-            s_InputEq1.Value = (double)sharedVariables.QDDmonitor.TXInEqua[1];
-            s_InputEq2.Value = (double)sharedVariables.QDDmonitor.TXInEqua[2];
-            s_InputEq3.Value = (double)sharedVariables.QDDmonitor.TXInEqua[3];
-            s_InputEq4.Value = (double)sharedVariables.QDDmonitor.TXInEqua[4];
-            s_InputEq5.Value = (double)sharedVariables.QDDmonitor.TXInEqua[5];
-            s_InputEq6.Value = (double)sharedVariables.QDDmonitor.TXInEqua[6];
-            s_InputEq7.Value = (double)sharedVariables.QDDmonitor.TXInEqua[7];
+            s_InputEq0.Value = sharedVariables.QDDmonitor.TXInEqua[0];
+            s_InputEq1.Value = sharedVariables.QDDmonitor.TXInEqua[1];
+            s_InputEq2.Value = sharedVariables.QDDmonitor.TXInEqua[2];
+            s_InputEq3.Value = sharedVariables.QDDmonitor.TXInEqua[3];
+            s_InputEq4.Value = sharedVariables.QDDmonitor.TXInEqua[4];
+            s_InputEq5.Value = sharedVariables.QDDmonitor.TXInEqua[5];
+            s_InputEq6.Value = sharedVariables.QDDmonitor.TXInEqua[6];
+            s_InputEq7.Value = sharedVariables.QDDmonitor.TXInEqua[7];
 
             Rx_amp0.SelectedIndex = sharedVariables.QDDmonitor.RXOutAmp[0];
             Rx_amp1.SelectedIndex = sharedVariables.QDDmonitor.RXOutAmp[1];
@@ -172,14 +172,14 @@ namespace OBSATIA.Feature_UserControls
             Rx_amp6.SelectedIndex = sharedVariables.QDDmonitor.RXOutAmp[6];
             Rx_amp7.SelectedIndex = sharedVariables.QDDmonitor.RXOutAmp[7];
 
-            s_OutPre0.Value = (double)sharedVariables.QDDmonitor.RXOutPreEmph[0];
-            s_OutPre1.Value = (double)sharedVariables.QDDmonitor.RXOutPreEmph[1];
-            s_OutPre2.Value = (double)sharedVariables.QDDmonitor.RXOutPreEmph[2];
-            s_OutPre3.Value = (double)sharedVariables.QDDmonitor.RXOutPreEmph[3];
-            s_OutPre4.Value = (double)sharedVariables.QDDmonitor.RXOutPreEmph[4];
-            s_OutPre5.Value = (double)sharedVariables.QDDmonitor.RXOutPreEmph[5];
-            s_OutPre6.Value = (double)sharedVariables.QDDmonitor.RXOutPreEmph[6];
-            s_OutPre7.Value = (double)sharedVariables.QDDmonitor.RXOutPreEmph[7];
+            s_OutPre0.Value = sharedVariables.QDDmonitor.RXOutPreEmph[0];
+            s_OutPre1.Value = sharedVariables.QDDmonitor.RXOutPreEmph[1];
+            s_OutPre2.Value = sharedVariables.QDDmonitor.RXOutPreEmph[2];
+            s_OutPre3.Value = sharedVariables.QDDmonitor.RXOutPreEmph[3];
+            s_OutPre4.Value = sharedVariables.QDDmonitor.RXOutPreEmph[4];
+            s_OutPre5.Value = sharedVariables.QDDmonitor.RXOutPreEmph[5];
+            s_OutPre6.Value = sharedVariables.QDDmonitor.RXOutPreEmph[6];
+            s_OutPre7.Value = sharedVariables.QDDmonitor.RXOutPreEmph[7];
 
             // DataPathDeInit
             cb_DataPath0.IsChecked = sharedVariables.QDDmonitor.DataPathPwr[0];
@@ -215,9 +215,7 @@ namespace OBSATIA.Feature_UserControls
             sharedVariables.wrapper.QDD_ReadI2C(15, ref LByte);
             H = (int)HByte;
             L = (int)LByte;
-            int c = Calculate2sComplement16((ushort)H, (ushort)L) ;
-
-            return c/256d;
+            return Calculate2sComplement16((ushort)H, (ushort)L)/256d;
         }
         public double QDDReadVoltage()
         {
@@ -240,9 +238,7 @@ namespace OBSATIA.Feature_UserControls
             sharedVariables.wrapper.QDD_ReadI2C(19, ref LByte);
             H = (int)HByte;
             L = (int)LByte;
-            int c = Calculate2sComplement16((ushort)H, (ushort)L) ;
-
-            return c/32767d;
+            return Calculate2sComplement16((ushort)H, (ushort)L)/32767d;
         }
         public int Calculate2sComplement16(ushort MSB, ushort LSB)
         {
@@ -448,8 +444,8 @@ namespace OBSATIA.Feature_UserControls
         #region ButtonClick
         public void ResetControls()
         {
-            l_MODPRS.Fill = (Brush)Enumerations.statusNeutral;
-            l_INTL.Fill = (Brush)Enumerations.statusNeutral;
+            l_MODPRS.Fill = Enumerations.statusNeutral;
+            l_INTL.Fill = Enumerations.statusNeutral;
             tb_VendorName.Text = "";
             tb_SerialNumber.Text = "";
             tb_PartNumber.Text = "";
@@ -551,9 +547,9 @@ namespace OBSATIA.Feature_UserControls
         {
             if (sharedVariables.statusConnection)
             {
-                l_MODPRS.Fill = sharedVariables.QDDmonitor.MODPRS ? (Brush)Enumerations.statusTrue : (Brush)Enumerations.statusNeutral;
+                l_MODPRS.Fill = sharedVariables.QDDmonitor.MODPRS ? Enumerations.statusTrue : Enumerations.statusNeutral;
 
-                l_INTL.Fill = sharedVariables.QDDmonitor.INTL ? (Brush)Enumerations.statusFalse : (Brush)Enumerations.statusNeutral;
+                l_INTL.Fill = sharedVariables.QDDmonitor.INTL ? Enumerations.statusFalse : Enumerations.statusNeutral;
 
                 tb_QDDTemp.Text = sharedVariables.QDDmonitor.Temperature.ToString("0.00");
                 tb_QDDVoltage.Text = sharedVariables.QDDmonitor.Voltage.ToString("0.00");

@@ -912,8 +912,7 @@ namespace OBSATIA.Feature_UserControls {
         //ex "A8"(string) --> 168(int)
         public int StringIntoValue(string textvalue)
         {
-            int intvalue = int.Parse(textvalue, System.Globalization.NumberStyles.HexNumber);
-            return intvalue;
+            return int.Parse(textvalue, System.Globalization.NumberStyles.HexNumber);
         }
 
         //This function returns 2's complement of the the LSB & MSB value into the original value

@@ -251,8 +251,8 @@ namespace OBSATIA.Feature_UserControls
             cb_RXDis1.IsChecked = this.sharedVariables.SFPDDmonitor.RXDis[1];
             s_InputEq0.Value = this.sharedVariables.SFPDDmonitor.TXInEqua[0];
             s_InputEq1.Value = this.sharedVariables.SFPDDmonitor.TXInEqua[1];
-            Rx_amp0.SelectedIndex = (int)this.sharedVariables.SFPDDmonitor.RXOutAmp[0];
-            Rx_amp1.SelectedIndex = (int)this.sharedVariables.SFPDDmonitor.RXOutAmp[1];
+            Rx_amp0.SelectedIndex = this.sharedVariables.SFPDDmonitor.RXOutAmp[0];
+            Rx_amp1.SelectedIndex = this.sharedVariables.SFPDDmonitor.RXOutAmp[1];
             s_OutPre0.Value = this.sharedVariables.SFPDDmonitor.RXOutPreEmph[0];
             s_OutPre1.Value = this.sharedVariables.SFPDDmonitor.RXOutPreEmph[1];
             cb_DataPath0.IsChecked=this.sharedVariables.SFPDDmonitor.DataPathPwr[0];
@@ -388,7 +388,7 @@ namespace OBSATIA.Feature_UserControls
             this.sharedVariables.wrapper.SFPDD_4054_ReadI2C(0x10, ref V1);
             this.sharedVariables.wrapper.SFPDD_4054_ReadI2C(0x11, ref V2);
             
-            return (double)(V1 * 256 + V2) / 10000.0;
+            return (V1 * 256 + V2) / 10000.0;
         }
 
         public double ReadTXPower(int index)
@@ -486,7 +486,7 @@ namespace OBSATIA.Feature_UserControls
 
             if ((value & 0x8000) != 0)
                 return -(UInt16)((~value) + 1);
-            else return (int)value;
+            else return value;
         }
 
         public int StringIntoValue(string textvalue)

@@ -282,9 +282,9 @@ namespace OBSATIA.app_code
             lock (FenlatoFrameVariables.ConnectionLockMonitor)
             {
                 UInt64 Data = 0;
-                int ReadSn = 0;
-                apiReadSerialNumber(classInstance, ref Data, ref ReadSn);
-                Serial_NumberVersion = ReadSn == 0 ? SerialNumberVersion.old : SerialNumberVersion.New;
+                int snVersion = 0;
+                apiReadSerialNumber(classInstance, ref Data, ref snVersion);
+                Serial_NumberVersion = snVersion == 0 ? SerialNumberVersion.old : SerialNumberVersion.New;
                 return Data;
             }
         }
@@ -584,7 +584,7 @@ namespace OBSATIA.app_code
                 return apiDoInstantBER(classInstance, berValues);
             }
         }
-        public bool GetFullSweepBathTub(int Channel, ulong PacketWaitCount, int Start, int Stop, Boolean isDualDirac, ref PointPairList pointPairList1)
+        public bool GetFullSweepBathTub(int Channel, ulong PacketWaitCount, int Start, int Stop, Boolean isDualDirac, ref PointPairList bathtubPoints)
         {
             List<double> lstDjValues = new List<double>();
             Boolean djResult = true;
@@ -597,12 +597,12 @@ namespace OBSATIA.app_code
                 apiGetFullSweepBathTub(classInstance, Channel, PacketWaitCount, (byte)Start, (byte)Stop, timingValues, BER_Values);
             }
 
-            pointPairList1.Clear();
+            bathtubPoints.Clear();
             if (!isDualDirac)
             {   //In FullSweepBathTub mode with non dual-dirac, 129 points are being returned
                 for (int i = 0; i < 129; i++)
                 {
-                    pointPairList1.Add(timingValues[i], BER_Values[i]);
+                    bathtubPoints.Add(timingValues[i], BER_Values[i]);
                 }
             }
             else
@@ -613,7 +613,7 @@ namespace OBSATIA.app_code
                 }
                 for (int i = 0; i < 1024; i++)
                 {
-                    pointPairList1.Add(timingValues[i], BER_Values[i]);
+                    bathtubPoints.Add(timingValues[i], BER_Values[i]);
                 }
             }
 
@@ -625,7 +625,7 @@ namespace OBSATIA.app_code
 
            return false;
         }
-        public Boolean ReadRJDJ(int Channel, Boolean isVerticalBathtub, ref double DJ_array, ref double RJ_array)
+        public Boolean ReadRJDJ(int Channel, Boolean isVerticalBathtub, ref double dj, ref double rj)
         {
 
             Boolean returnValue;
@@ -636,7 +636,7 @@ namespace OBSATIA.app_code
                 
                 lock (FenlatoFrameVariables.ConnectionLockMonitor)
                 {
-                    returnValue = apiReadRJDJ(classInstance, Channel, ref DJ_array, ref RJ_array);
+                    returnValue = apiReadRJDJ(classInstance, Channel, ref dj, ref rj);
                 }
             }
             else
@@ -644,7 +644,7 @@ namespace OBSATIA.app_code
                 lock (FenlatoFrameVariables.ConnectionLockMonitor)
                 {
                     
-                    returnValue = apiReadVerticalRJDJ(classInstance, Channel, ref DJ_array, ref RJ_array);
+                    returnValue = apiReadVerticalRJDJ(classInstance, Channel, ref dj, ref rj);
                 }
             }
 
@@ -679,7 +679,7 @@ namespace OBSATIA.app_code
 
             lock (FenlatoFrameVariables.ConnectionLockMonitor)
             {
-                apiReadRealTimeBER_FEC(classInstance, errorCount, fecNoiseFloor, (uint[])TimeSpendIns);
+                apiReadRealTimeBER_FEC(classInstance, errorCount, fecNoiseFloor, TimeSpendIns);
             }
 
             for (int idx = 0; idx < TimeSpendIns.Length; idx++)
@@ -702,7 +702,7 @@ namespace OBSATIA.app_code
             }
         }
 
-        public Boolean GetVerticalBathTub(int channel, Byte HorizontalOffest, Boolean isDualDirac, ref PointPairList pointPairList1)
+        public Boolean GetVerticalBathTub(int channel, Byte HorizontalOffest, Boolean isDualDirac, ref PointPairList bathtubPoints)
         {
 
             double[] timingValues = new double[1024];
@@ -710,7 +710,7 @@ namespace OBSATIA.app_code
 
 
 
-            pointPairList1 = new PointPairList();
+            bathtubPoints = new PointPairList();
             Boolean vDjCalc = true;
             lock (FenlatoFrameVariables.ConnectionLockMonitor)
             {
@@ -721,7 +721,7 @@ namespace OBSATIA.app_code
             {
                 for (int i = 0; i < 256; i++)
                 {
-                    pointPairList1.Add(timingValues[i], BER_Values[i]);
+                    bathtubPoints.Add(timingValues[i], BER_Values[i]);
                 }
             }
             else
@@ -735,14 +735,14 @@ namespace OBSATIA.app_code
                 {
                     for (int i = 0; i < 1024; i++)
                     {
-                        pointPairList1.Add(timingValues[i], BER_Values[i]);
+                        bathtubPoints.Add(timingValues[i], BER_Values[i]);
                     }
                 }
                 else
                 {
                     for (int i = 0; i < 256; i++)
                     {
-                        pointPairList1.Add(timingValues[i], BER_Values[i]);
+                        bathtubPoints.Add(timingValues[i], BER_Values[i]);
                     }
                 }
             }
@@ -750,7 +750,7 @@ namespace OBSATIA.app_code
             return vDjCalc;
         }
 
-        public Boolean GetBathTubCurve(int Channel, int boardID, double LineRate, Boolean isDualDirac, ref PointPairList pointPairList1)
+        public Boolean GetBathTubCurve(int Channel, int boardID, double LineRate, Boolean isDualDirac, ref PointPairList bathtubPoints)
         {
             try
             {
@@ -765,7 +765,7 @@ namespace OBSATIA.app_code
                     apiGetBathTub(classInstance, Channel, timingValues, BER_Values);
                 }
 
-                pointPairList1.Clear();
+                bathtubPoints.Clear();
                 if (!isDualDirac)
                 {
                     switch (boardID)
@@ -775,13 +775,13 @@ namespace OBSATIA.app_code
                         case 4839:
                             for (int i = 0; i < 64; i++)
                             {
-                                pointPairList1.Add(timingValues[i], BER_Values[i]);
+                                bathtubPoints.Add(timingValues[i], BER_Values[i]);
                             }
                             break;
                         default:
                             for (int i = 0; i < 129; i++)
                             {
-                                pointPairList1.Add(timingValues[i], BER_Values[i]);
+                                bathtubPoints.Add(timingValues[i], BER_Values[i]);
                             }
                             break;
                     }
@@ -796,7 +796,7 @@ namespace OBSATIA.app_code
                     {
                         for (int i = 0; i < 1024; i++)
                         {
-                            pointPairList1.Add(timingValues[i], BER_Values[i]);
+                            bathtubPoints.Add(timingValues[i], BER_Values[i]);
                         }
                     }
                     else
@@ -808,13 +808,13 @@ namespace OBSATIA.app_code
                             case 4839:
                                 for (int i = 0; i < 64; i++)
                                 {
-                                    pointPairList1.Add(timingValues[i], BER_Values[i]);
+                                    bathtubPoints.Add(timingValues[i], BER_Values[i]);
                                 }
                                 break;
                             default:
                                 for (int i = 0; i < 129; i++)
                                 {
-                                    pointPairList1.Add(timingValues[i], BER_Values[i]);
+                                    bathtubPoints.Add(timingValues[i], BER_Values[i]);
                                 }
                                 break;
                         }
@@ -876,25 +876,25 @@ namespace OBSATIA.app_code
                    
                   apiGetBathTubparallel(classInstance, channel, timingValues, BER_Values);
                 }
-                int avalueChannel = 0;
-                bool validDataForOneChannel_maskLaser1Mode = false;
-                bool validDataForOneChannel = false;
+                int selectedChannel = 0;
+                bool channelFound = false;
+                bool severalChannels = false;
 
                 for(int l_index = 0; l_index < 4; l_index ++)
                 {
-                    if (channel[l_index] == 1 && validDataForOneChannel_maskLaser1Mode == false)
+                    if (channel[l_index] == 1 && channelFound == false)
                     {
-                        validDataForOneChannel_maskLaser1Mode = true;
-                        avalueChannel = l_index;
+                        channelFound = true;
+                        selectedChannel = l_index;
                     }
-                    else if(channel[l_index] == 1 & validDataForOneChannel_maskLaser1Mode == true)
+                    else if(channel[l_index] == 1 & channelFound == true)
                     {
-                        validDataForOneChannel = true;
-                        avalueChannel = 4; 
+                        severalChannels = true;
+                        selectedChannel = 4; 
                     }
 
                 }//end of for(int l_index = 0; l_index < 4; l_index ++)
-                if(validDataForOneChannel == true)
+                if(severalChannels == true)
                 {
                     for (int idx = 0; idx < 4; idx++)
                     {
@@ -935,7 +935,7 @@ namespace OBSATIA.app_code
                         }
                     }//end of  for (int idx = 0;idx < 4; idx++)
 
-                }//end of if(validDataForOneChannel == true) 
+                }//end of if(severalChannels == true) 
 
                 else
                 {
@@ -943,7 +943,7 @@ namespace OBSATIA.app_code
                     {
                         for (int i = 0; i < 64; i++)
                         {
-                            Data[avalueChannel].Add(timingValues[i], BER_Values[i]);
+                            Data[selectedChannel].Add(timingValues[i], BER_Values[i]);
                         }//end of for (int i = 0; i < 64; i++)
                     }//end of if (!isDualDirac)
                     else
@@ -959,17 +959,17 @@ namespace OBSATIA.app_code
 
                         lock (FenlatoFrameVariables.ConnectionLockMonitor)
                         {
-                            djResult = apiCalculateBathtubDualDirac(classInstance, avalueChannel, timingValues, BER_Values);
+                            djResult = apiCalculateBathtubDualDirac(classInstance, selectedChannel, timingValues, BER_Values);
                         }
 
                         for (int i = 0; i < 1024; i++)
                         {
-                            Data[avalueChannel].Add(timingValues[i], BER_Values[i]);
+                            Data[selectedChannel].Add(timingValues[i], BER_Values[i]);
                         }
 
                     }
 
-                }//end of else:if(validDataForOneChannel == true) 
+                }//end of else:if(severalChannels == true) 
                 return djResult;
             }
             catch (Exception)

@@ -206,11 +206,11 @@ namespace OBSATIA.app_code
 
         [DllImport(dllPath, EntryPoint = prefix + "APIReadRJDJ")]
         [return: MarshalAs(UnmanagedType.I1)]
-        public static extern bool api_ReadRJDJ(byte instance, int channel, ref double DJ_array, ref double RJ_array);
+        public static extern bool api_ReadRJDJ(byte instance, int channel, ref double dj, ref double rj);
 
         [DllImport(dllPath, EntryPoint = prefix + "APIReadVerticalRJDJ")]
         [return: MarshalAs(UnmanagedType.I1)]
-        public static extern bool api_ReadVerticalRJDJ(byte instance, int channel, ref double DJ_array, ref double RJ_array);
+        public static extern bool api_ReadVerticalRJDJ(byte instance, int channel, ref double dj, ref double rj);
 
         [DllImport(dllPath, EntryPoint = prefix + "APICalculateJitter")]
         [return: MarshalAs(UnmanagedType.I1)]

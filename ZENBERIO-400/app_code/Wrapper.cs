@@ -743,12 +743,12 @@ namespace OBSATIA.app_code
         /// </summary>
         /// <param name="instance"></param>
         /// <param name="channel"></param>
-        /// <param name="DJ_array"></param>
-        /// <param name="RJ_array"></param>
+        /// <param name="dj"></param>
+        /// <param name="rj"></param>
         /// <returns></returns>
-        private static bool apiReadRJDJ(byte instance, int channel, ref double DJ_array, ref double RJ_array)
+        private static bool apiReadRJDJ(byte instance, int channel, ref double dj, ref double rj)
         {
-            return api_ReadRJDJ(instance, channel, ref DJ_array, ref RJ_array);
+            return api_ReadRJDJ(instance, channel, ref dj, ref rj);
         }
 
         /// <summary>
@@ -756,12 +756,12 @@ namespace OBSATIA.app_code
         /// </summary>
         /// <param name="instance"></param>
         /// <param name="channel"></param>
-        /// <param name="DJ_array"></param>
-        /// <param name="RJ_array"></param>
+        /// <param name="dj"></param>
+        /// <param name="rj"></param>
         /// <returns></returns>
-        private static bool apiReadVerticalRJDJ(byte instance, int channel, ref double DJ_array, ref double RJ_array)
+        private static bool apiReadVerticalRJDJ(byte instance, int channel, ref double dj, ref double rj)
         {
-            return api_ReadVerticalRJDJ(instance, channel, ref DJ_array, ref RJ_array);
+            return api_ReadVerticalRJDJ(instance, channel, ref dj, ref rj);
         }
 
         /// <summary>
@@ -2474,12 +2474,12 @@ namespace OBSATIA.app_code
 
         #endregion
 
-        #region Q0DD I2C Control Interface (SFF-8679, SFF-8634)
+        #region QDD I2C Control Interface (SFF-8679, SFF-8634)
 
         #region Read/Write
 
         /// <summary>
-        /// Set and get the status of Q0DD pin
+        /// Set and get the status of QDD pin
         /// </summary>
         /// <param name="instance"></param>
         /// <param name="Module"></param>
@@ -2491,7 +2491,7 @@ namespace OBSATIA.app_code
         }
 
         /// <summary>
-        /// Set and get the status of Q0DD pin
+        /// Set and get the status of QDD pin
         /// </summary>
         /// <param name="instance"></param>
         /// <param name="Module"></param>
@@ -2503,7 +2503,7 @@ namespace OBSATIA.app_code
         }
 
         /// <summary>
-        /// Set and get the status of Q0DD pin
+        /// Set and get the status of QDD pin
         /// </summary>
         /// <param name="instance"></param>
         /// <param name="Module"></param>
@@ -2515,7 +2515,7 @@ namespace OBSATIA.app_code
         }
 
         /// <summary>
-        /// Set and get the status of Q0DD pin
+        /// Set and get the status of QDD pin
         /// </summary>
         /// <param name="instance"></param>
         /// <param name="Module"></param>
